@@ -1,0 +1,396 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+using PRIDALIN;
+
+public class Level17_Game2 : MonoBehaviour
+{
+   public MultiTouch MT;
+
+   public ALl_refernce all_ref;
+
+   public Ground_Target[] GT_script;
+
+   public _Stand_Target Stand_script;
+
+   public Transform[] GT_props;
+
+   public Vector3[] initial_pos_GT;
+   public Vector3[] initial_euler_GT;
+
+   public bool once_1, once_2, once_3, once_4;
+
+   GameObject[] gameObjects;
+
+
+   public Camera UIcam;
+   public float Timer_value;
+   public TextMesh _Timer, _Timer_Shdw;
+
+   public GameObject _level_cmpltd, _level_Failed, _pause;
+
+   public Transform complete_screen;
+   public Vector3 intial_pos_cmplt_screen;
+
+   public GameObject resume_btn, Resetter_btn, Home_btn, levels_btn, next_btn;
+
+   public bool pause_bool;
+
+   public PRIDALINAnimationCurve curve_screen;
+   public bool levels_completes_once;
+   public bool level_fails_once;
+
+
+	// Use this for initialization
+
+	//============================================
+	public static Level17_Game2 InstanceLevel2_17;
+
+	void Awake()
+	{
+		InstanceLevel2_17 = this;
+
+	}
+	//=============================================
+
+   void OnEnable()
+   {
+      ALl_refernce.LevelNumTeltanor = 47;
+      for (int i = 0; i < GT_script.Length; i++)
+      {
+         GT_script[i].enabled = true;
+
+         initial_pos_GT[i] = GT_props[i].localPosition;
+
+         initial_euler_GT[i] = GT_props[i].localEulerAngles;
+
+      }
+
+      Timer_value = all_ref.score_n_time.GameNo_evening_Time[16].Timer_array[0];
+
+      intial_pos_cmplt_screen = complete_screen.localPosition;
+      Stand_script.enabled = true;
+
+      all_ref.MultiTouch.universal_touch_enable_disable = false;
+
+      Score_n_timer_Script.counter_prop = 0;
+   }
+
+
+	// Update is called once per frame
+	void Update()
+	{
+      if (GT_props[0].localEulerAngles.x < 270)
+      {
+         GT_props[0].Rotate(0, 0, 0.5f);
+      }
+      if (GT_props[1].localEulerAngles.x < 270)
+      {
+         GT_props[1].Rotate(0, 0, 0.5f);
+      }
+      if (GT_props[2].localEulerAngles.x < 270)
+      {
+         GT_props[2].Rotate(0, 0, 0.5f);
+      }
+      if (GT_props[3].localEulerAngles.x < 270)
+      {
+         GT_props[3].Rotate(0, 0, 0.5f);
+      }
+
+      if (!pause_bool)
+      {
+         Timer_value -= Time.deltaTime;
+         string str_display = "" + Timer_value.ToString("f2");
+         _Timer.text = str_display;
+         _Timer_Shdw.text = str_display;
+      }
+
+      if (Score_n_timer_Script.counter_prop == 6 && !levels_completes_once)
+      {
+
+         levels_completes_once = true;
+         level_fails_once = true;
+
+         InputX.enabled = false;
+         Main_Screen_UI.ScreenID = 7;
+         StartCoroutine(after_levels_completes());
+
+         pause_bool = true;
+      }
+
+      if (Timer_value <= 0 && !level_fails_once)
+      {
+         pause_bool = true;
+         Timer_value = 0;
+         level_fails_once = true;
+         levels_completes_once = true;
+
+         _level_Failed.SetActive(true);
+         Animation2D.DoAnimate(complete_screen, new Vector3(0, 0, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen, 0.25f, new Vector3(1, 1, 1));
+         if (all_ref.main_screen_script.soundON)
+         {
+            all_ref.MultiTouch.Bow_arrow_audioSource.clip = all_ref.MultiTouch.level_failed_sound;
+            all_ref.MultiTouch.Bow_arrow_audioSource.Play();
+         }
+         Main_Screen_UI.ScreenID = 7;
+         resume_btn.SetActive(false);
+         Resetter_btn.SetActive(true);
+         Home_btn.SetActive(true);
+         levels_btn.SetActive(true);
+         next_btn.SetActive(false);
+         all_ref.MultiTouch.universal_touch_enable_disable = true;
+      }
+
+      if (InputX.GetKeyUp(KeyCode.Escape))
+      {
+         switch (Main_Screen_UI.ScreenID)
+         {
+            case 5:
+               Action_Pause_IN_Game();
+               break;
+            case 6:
+               Action_Resume();
+               break;
+            case 7:
+               Action_Levels();
+               break;
+         }
+      }
+
+
+   }
+
+	IEnumerator after_levels_completes()
+	{
+		yield return new WaitForSeconds(0.5f);
+		if (all_ref.main_screen_script.soundON)
+		{
+			all_ref.MultiTouch.Bow_arrow_audioSource.clip = all_ref.MultiTouch.Level_complete_sound;
+			all_ref.MultiTouch.Bow_arrow_audioSource.Play();
+		}
+		all_ref.MultiTouch.universal_touch_enable_disable = true;
+		_level_cmpltd.SetActive(true);
+		InputX.enabled = true;
+
+      if (Evening_Levels.terminator_comparator_2 >= all_ref.evening_levels_select_script.counter_for_level_completion_data_2)
+      {
+         all_ref.evening_levels_select_script.counter_for_level_completion_data_2++;
+         PlayerPrefsX.SetInt("Number_of_level_completed_2", all_ref.evening_levels_select_script.counter_for_level_completion_data_2);
+         PlayerPrefsX.Save();
+      }
+
+      resume_btn.SetActive(false);
+      Resetter_btn.SetActive(false);
+      Home_btn.SetActive(true);
+      levels_btn.SetActive(true);
+      next_btn.SetActive(true);
+
+      Animation2D.DoAnimate(complete_screen, new Vector3(0, 0, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen, 0.25f, new Vector3(1, 1, 1));
+	}
+
+	public void Action_Resetter()
+   {
+		all_ref.OnOKClicked();
+
+	}
+   
+	public void Reset_level_47()
+	{
+		if (all_ref.main_screen_script.soundON)
+       {
+           all_ref.MultiTouch.UI_button_source.Play();
+       }
+
+		DestroyAllObjects();
+      Score_n_timer_Script.counter_prop = 0;
+
+      Animation2D.DoAnimate(complete_screen, new Vector3(0, -15, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen, 0.25f, new Vector3(1, 1, 1));
+
+      pause_bool = false;
+      _pause.SetActive(false);
+      _level_cmpltd.SetActive(false);
+      _level_Failed.SetActive(false);
+
+      Timer_value = all_ref.score_n_time.GameNo_evening_Time[16].Timer_array[0];
+
+      levels_completes_once = false;
+      level_fails_once = false;
+
+		once_1 = false;
+		once_2 = false;
+		once_3 = false;
+		once_4 = false;
+
+		all_ref.MultiTouch.universal_touch_enable_disable = false;
+
+		Invoke("Active", 0.5f);
+
+
+   }
+
+	public void Active()
+	{
+		for (int i = 0; i < GT_script.Length; i++)
+		{
+			GT_script[i].enabled = true;
+			GT_props[i].localPosition = initial_pos_GT[i];
+			GT_props[i].localEulerAngles = initial_euler_GT[i];
+		}
+	}
+
+	public void DestroyAllObjects()
+   {
+      GameObject[] gameObjects = GameObject.FindGameObjectsWithTag("Arrow");
+
+      foreach (GameObject target in gameObjects)
+      {
+         Destroy(target.gameObject);
+      }
+		MT.Instant_arrow();
+   }
+
+	public void Action_Home()
+	{
+		if (all_ref.main_screen_script.soundON)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+		Animation2D.DoAnimate(complete_screen, new Vector3(0, -15, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen, 0.25f, new Vector3(1, 1, 1));
+
+		pause_bool = false;
+		_pause.SetActive(false);
+		_level_cmpltd.SetActive(false);
+      _level_Failed.SetActive(false);
+
+		UIcam.transform.localPosition = new Vector3(-50, 1, -5f);
+		all_ref.main_screen_script.itself_play_button_screen.SetActive(true);
+
+		Destroy(all_ref.evening_levels_select_script.Level_1);
+		Resources.UnloadUnusedAssets();
+
+		all_ref.main_screen_script.enabled = true;
+
+		all_ref.evening_level_17_script.enabled = false;
+
+
+	}
+
+	public void Action_Levels()
+	{
+      Main_Screen_UI.ScreenID = 4;
+      if (all_ref.main_screen_script.soundON)
+      {
+         all_ref.MultiTouch.UI_button_source.Play();
+      }
+      Animation2D.DoAnimate(complete_screen, new Vector3(0, -15, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen, 0.25f, new Vector3(1, 1, 1));
+
+		pause_bool = false;
+		_pause.SetActive(false);
+		_level_cmpltd.SetActive(false);
+      _level_Failed.SetActive(false);
+
+		UIcam.transform.localPosition = new Vector3(-150, 1, -5f);
+		all_ref.main_screen_script.evening_theme_select_screen.SetActive(true);
+
+		Destroy(all_ref.evening_levels_select_script.Level_1);
+		Resources.UnloadUnusedAssets();
+		all_ref.evening_levels_select_script.enabled = true;
+
+		all_ref.evening_level_17_script.enabled = false;
+
+	}
+
+	public void Action_Next()
+	{
+		if (all_ref.main_screen_script.soundON)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+		Destroy(all_ref.evening_levels_select_script.Level_1);
+		Resources.UnloadUnusedAssets();
+		pause_bool = false;
+		Animation2D.DoAnimate(complete_screen, new Vector3(0, -15, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen, 0.25f, new Vector3(1, 1, 1));
+		all_ref.evening_level_17_script.enabled = false;
+
+		all_ref.evening_levels_select_script.Action_Level18_2();
+
+		_level_cmpltd.SetActive(false);
+	}
+
+	public void Action_Resume()
+	{
+		Main_Screen_UI.ScreenID = 5;
+		if (all_ref.main_screen_script.soundON)
+       {
+           all_ref.MultiTouch.UI_button_source.Play();
+       }
+		Animation2D.DoAnimate(complete_screen, new Vector3(0, -15, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen, 0.25f, new Vector3(1, 1, 1));
+
+		pause_bool = false;
+      _pause.SetActive(false);
+      all_ref.MultiTouch.universal_touch_enable_disable = false;
+   }
+
+	public void Action_Pause_IN_Game()
+	{
+      Main_Screen_UI.ScreenID = 6;
+      if (all_ref.main_screen_script.soundON)
+      {
+          all_ref.MultiTouch.UI_button_source.Play();
+      }
+
+		Animation2D.DoAnimate(complete_screen, new Vector3(0, 0, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen, 0.25f, new Vector3(1, 1, 1));
+
+		pause_bool = true;
+		_pause.SetActive(true);
+
+      resume_btn.SetActive(true);
+      Resetter_btn.SetActive(true);
+      Home_btn.SetActive(false);
+      levels_btn.SetActive(true);
+      next_btn.SetActive(false);
+      all_ref.MultiTouch.universal_touch_enable_disable = true;
+   }
+
+   void OnDisable()
+   {
+
+      Reset_level_47();
+    
+      for (int i = 0; i < GT_script.Length; i++)
+      {
+         GT_script[i].enabled = false;
+
+      }
+      Stand_script.enabled = false;
+
+      all_ref.evening_levels_select_script.levels_Active_inactive[16].SetActive(false);
+
+      all_ref.MultiTouch.universal_touch_enable_disable = true;
+   }
+
+
+	void OnApplicationPause(bool paused)
+	{
+		if (!paused)
+		{
+			paused = true;
+		}
+		else
+		{
+			if (levels_completes_once || level_fails_once)
+			{
+				paused = true;
+			}
+			else if (!levels_completes_once || !level_fails_once)
+			{
+				Action_Pause_IN_Game();
+				InputX.enabled = true;
+			}
+		}
+	}
+
+
+
+}

@@ -1,0 +1,483 @@
+using UnityEngine;
+using System.Collections;
+using PRIDALIN;
+
+public class Level15_Game2 : MonoBehaviour {
+
+	public MultiTouch MT;
+	public ALl_refernce all_ref;
+
+	public Door_Target[] door_script;
+	public Frame_Door_Target[] door_frame_script;
+	public Small_Hitmark_Target[] small_hit_script;
+	public Ground_Target[] GT_script;
+
+	public Transform[] Door_prop;
+	public Transform[] hitmark_prop;
+	public Transform[] GT_prop;
+
+
+	public Vector3[] initial_small_hit_euler;
+	public Vector3[] initial_door_euler;
+	public Vector3[] initial_pos_GT, initial_euler_GT;
+
+	public PRIDALINAnimationCurve door1_curve, door2_curve;
+
+	public bool once_1, once_2;
+
+	GameObject[] gameObjects;
+
+	public Camera UIcam;
+	
+	public float Timer_value;
+	public TextMesh _Timer;
+	public TextMesh _Timer_Shdw;
+
+	public GameObject _level_cmpltd, _level_Failed, _pause;
+
+	public Transform complete_screen;
+
+	public Vector3 intial_pos_cmplt_screen;
+
+
+	public GameObject resume_btn, Resetter_btn, Home_btn, levels_btn, next_btn;
+
+
+	public bool pause_bool;
+
+	public PRIDALINAnimationCurve curve_screen;
+
+	public static Level15_Game2 InstanceLevel2_15;
+
+	public bool levels_completes_once, level_fails_once;
+
+	void Awake ()
+	{
+		InstanceLevel2_15 = this;
+	}
+
+
+
+	void OnEnable () 
+	{
+		ALl_refernce.LevelNumTeltanor = 45;
+		
+		for(int i = 0; i < door_script.Length; i++)
+		{	
+			door_script[i].enabled = true;
+			door_frame_script[i].enabled = true;
+			small_hit_script[i].enabled = true;
+			GT_script[i].enabled = true;
+
+			initial_small_hit_euler[i] = hitmark_prop[i].localEulerAngles;
+
+			initial_door_euler[i] = Door_prop[i].localEulerAngles;
+
+			initial_pos_GT[i] = GT_prop[i].localPosition;
+			initial_euler_GT[i] = GT_prop[i].localEulerAngles;
+		}
+
+
+		Timer_value = all_ref.score_n_time.GameNo_evening_Time[14].Timer_array[0];	
+
+		intial_pos_cmplt_screen = complete_screen.localPosition;
+
+		all_ref.MultiTouch.universal_touch_enable_disable = false;
+
+		Score_n_timer_Script.counter_prop = 0;
+	}
+	
+	
+	void Update () 
+	{
+
+		if(hitmark_prop[0].localEulerAngles.x >= 270)
+		{
+			if(!once_1)
+			{
+				once_1 = true;
+				Animation2D.DoAnimate(Door_prop[0], new Vector3(0, 120, 0), Animation2D.AnimationMode.LocalEulerAngles, false, 0, door1_curve,2f, new Vector3(1,1,1));
+			}
+		}
+
+		if(hitmark_prop[1].localEulerAngles.x >= 270)
+		{
+			if(!once_2)
+			{
+				once_2 = true;
+
+				Animation2D.DoAnimate(Door_prop[1], new Vector3(0, 120, 0), Animation2D.AnimationMode.LocalEulerAngles, false, 0, door2_curve,2f, new Vector3(1,1,1));
+			}
+		}
+
+
+		if(!pause_bool)
+		{
+			Timer_value -= Time.deltaTime;
+			string s = Timer_value.ToString("f2");
+			_Timer.text = s;
+			_Timer_Shdw.text = s;
+
+		}
+
+		if(Score_n_timer_Script.counter_prop == 4)
+		{
+			if(!levels_completes_once)
+			{
+				levels_completes_once = true;
+
+				level_fails_once = true;
+
+				PRIDALIN.InputX.enabled	= false; 
+				
+				Main_Screen_UI.ScreenID = 7;
+
+				StartCoroutine(after_levels_completes());
+
+				pause_bool = true;
+				
+			}		
+			
+		}
+
+		if(Timer_value <= 0)
+		{
+			if(!level_fails_once)
+			{
+				pause_bool = true;
+
+				Timer_value = 0;
+
+				level_fails_once = true;
+
+				levels_completes_once = true;
+					
+				_level_Failed.SetActive(true);
+				
+				Animation2D.DoAnimate(complete_screen, new Vector3(0, 0,-2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen,0.25f, new Vector3(1,1,1));
+
+				if(all_ref.main_screen_script.soundON)
+				{
+					all_ref.MultiTouch.Bow_arrow_audioSource.clip = all_ref.MultiTouch.level_failed_sound; 
+					all_ref.MultiTouch.Bow_arrow_audioSource.Play();
+				}
+				
+				Main_Screen_UI.ScreenID = 7;
+				
+				resume_btn.SetActive(false);
+				Resetter_btn.SetActive(true);
+				Home_btn.SetActive(true);
+				levels_btn.SetActive(true);
+				next_btn.SetActive(false);
+				
+				all_ref.MultiTouch.universal_touch_enable_disable = true;
+
+			}
+		}
+
+
+		if(InputX.GetKeyUp(KeyCode.Escape)) 
+		{
+			switch(Main_Screen_UI.ScreenID)
+			{
+				case 5:
+					Action_Pause_IN_Game();
+					break;
+						
+				case 6:
+					Action_Resume();
+					break;
+						
+				case 7:
+					Action_Levels();
+					break;
+			}
+		}
+	}
+
+
+	IEnumerator after_levels_completes()
+	{
+		yield return new WaitForSeconds(0.5f);
+		
+		if(all_ref.main_screen_script.soundON)
+		{
+			all_ref.MultiTouch.Bow_arrow_audioSource.clip = all_ref.MultiTouch.Level_complete_sound; 
+			all_ref.MultiTouch.Bow_arrow_audioSource.Play();
+		}
+
+		all_ref.MultiTouch.universal_touch_enable_disable = true;
+		
+		_level_cmpltd.SetActive(true);
+		
+		
+		PRIDALIN.InputX.enabled	= true; 
+
+		if(Evening_Levels.terminator_comparator_2 >= all_ref.evening_levels_select_script.counter_for_level_completion_data_2)
+		{
+			all_ref.evening_levels_select_script.counter_for_level_completion_data_2++;
+
+			PRIDALIN.PlayerPrefsX.SetInt("Number_of_level_completed_2", all_ref.evening_levels_select_script.counter_for_level_completion_data_2);
+
+			PRIDALIN.PlayerPrefsX.Save();
+			
+		}
+		
+		
+		resume_btn.SetActive(false);
+		Resetter_btn.SetActive(false);
+		Home_btn.SetActive(true);
+		levels_btn.SetActive(true);
+		next_btn.SetActive(true);
+		
+		Animation2D.DoAnimate(complete_screen, new Vector3(0, 0, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen,0.25f, new Vector3(1,1,1));
+
+	}
+
+
+
+
+	public void Action_Resetter()
+	{
+		all_ref.OnOKClicked();	
+	}
+	
+	public void Reset_level_45()
+	{
+		if(all_ref.main_screen_script.soundON)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+		
+		DestroyAllObjects();
+
+		Score_n_timer_Script.counter_prop = 0;
+
+		Animation2D.DoAnimate(complete_screen, new Vector3(0, -15,-2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen,0.25f, new Vector3(1,1,1));
+		
+		pause_bool = false;
+		_pause.SetActive(false);
+		_level_cmpltd.SetActive(false);
+		_level_Failed.SetActive(false);
+
+		Timer_value = all_ref.score_n_time.GameNo_evening_Time[14].Timer_array[0];	
+		
+		levels_completes_once = false;
+
+		level_fails_once = false;
+
+		once_1 = false;
+		once_2 = false;
+
+		all_ref.MultiTouch.universal_touch_enable_disable = false;
+
+		Invoke("Active", 0.5f);
+	}
+
+	
+	public void Active () 
+	{
+		for(int i = 0; i < door_script.Length; i++)
+		{	
+			door_script[i].enabled = true;
+			door_frame_script[i].enabled = true;
+			small_hit_script[i].enabled = true;
+			GT_script[i].enabled = true;
+			
+			hitmark_prop[i].localEulerAngles = initial_small_hit_euler[i];
+			
+			Door_prop[i].localEulerAngles = initial_door_euler[i];
+			
+			GT_prop[i].localPosition = initial_pos_GT[i];
+			GT_prop[i].localEulerAngles = initial_euler_GT[i];
+		}
+		
+		
+	}
+	
+
+	
+	public void DestroyAllObjects()
+	{
+		GameObject[] g = GameObject.FindGameObjectsWithTag("Arrow");
+		
+		foreach(GameObject item in g) 
+		{
+			Destroy(item);
+		}
+
+	
+		
+		MT.Instant_arrow();
+		
+	}
+	
+	
+	public void Action_Home()
+	{
+		if(all_ref.main_screen_script.soundON)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+
+		Animation2D.DoAnimate(complete_screen, new Vector3(0, -15,-2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen,0.25f, new Vector3(1,1,1));
+		
+		pause_bool = false;
+		_pause.SetActive(false);
+		_level_cmpltd.SetActive(false);
+		_level_Failed.SetActive(false);
+		
+		UIcam.transform.localPosition = new Vector3(-50, 1,-5);
+		
+		all_ref.main_screen_script.itself_play_button_screen.SetActive(true);
+		
+		Destroy(all_ref.evening_levels_select_script.Level_1);
+		
+		Resources.UnloadUnusedAssets();
+		
+		all_ref.main_screen_script.enabled = true;
+		all_ref.evening_level_15_script.enabled = false;
+		
+	}
+	
+	public void Action_Levels()
+	{
+		Main_Screen_UI.ScreenID = 4;
+
+		if(all_ref.main_screen_script.soundON)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+
+		Animation2D.DoAnimate(complete_screen, new Vector3(0, -15, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen,0.25f, new Vector3(1,1,1));
+		
+		pause_bool = false;
+		_pause.SetActive(false);
+		_level_cmpltd.SetActive(false);
+		_level_Failed.SetActive(false);
+		
+		UIcam.transform.localPosition = new Vector3(-150, 1,-5);
+		
+		all_ref.main_screen_script.evening_theme_select_screen.SetActive(true);
+		
+		Destroy(all_ref.evening_levels_select_script.Level_1);
+		
+		Resources.UnloadUnusedAssets();
+		
+		all_ref.evening_levels_select_script.enabled = true;
+		all_ref.evening_level_15_script.enabled = false;
+
+	}
+	
+	public void Action_Next()
+	{
+		if(all_ref.main_screen_script.soundON)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+
+		Destroy(all_ref.evening_levels_select_script.Level_1);
+		
+		Resources.UnloadUnusedAssets();
+
+		pause_bool = false;
+
+		Animation2D.DoAnimate(complete_screen, new Vector3(0, -15, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen,0.25f, new Vector3(1,1,1));
+
+		all_ref.evening_level_15_script.enabled = false;
+
+		all_ref.evening_levels_select_script.Action_Level16_2();
+		
+		_level_cmpltd.SetActive(false);
+		
+	}
+	
+	
+	public void Action_Resume()
+	{
+		Main_Screen_UI.ScreenID = 5;
+		
+		if(all_ref.main_screen_script.soundON)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+		
+		
+		Animation2D.DoAnimate(complete_screen, new Vector3(0, -15, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen,0.25f, new Vector3(1,1,1));
+		
+		pause_bool = false;
+		_pause.SetActive(false);
+		
+		all_ref.MultiTouch.universal_touch_enable_disable = false;
+		
+	}
+	
+	
+	
+	public void Action_Pause_IN_Game()
+	{
+		Main_Screen_UI.ScreenID = 6;
+		
+		if(all_ref.main_screen_script.soundON)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+		
+		
+		Animation2D.DoAnimate(complete_screen, new Vector3(0, 0,-2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen,0.25f, new Vector3(1,1,1));
+		
+		pause_bool = true;
+		_pause.SetActive(true);
+		
+		resume_btn.SetActive(true);
+		Resetter_btn.SetActive(true);
+		Home_btn.SetActive(false);
+		levels_btn.SetActive(true);
+		next_btn.SetActive(false);
+		
+		
+		all_ref.MultiTouch.universal_touch_enable_disable = true;
+		
+		
+	}
+	
+	void OnDisable () 
+	{
+		Reset_level_45();
+
+		for(int i = 0; i < door_script.Length; i++)
+		{	
+			door_script[i].enabled = false;
+			door_frame_script[i].enabled = false;
+			small_hit_script[i].enabled = false;
+			GT_script[i].enabled = false;
+		}
+
+		all_ref.evening_levels_select_script.levels_Active_inactive[14].SetActive(false);
+
+		all_ref.MultiTouch.universal_touch_enable_disable = true;
+	}
+
+	
+	void OnApplicationPause(bool paused)
+	{
+		if(!paused)
+		{
+			paused = true;
+		}
+		else if(levels_completes_once || level_fails_once)
+		{
+			paused = true;
+		}
+		else if((!levels_completes_once || !level_fails_once))
+		{
+			Action_Pause_IN_Game();
+
+			PRIDALIN.InputX.enabled	= true;
+		}
+		
+	}
+	
+	
+	
+}

@@ -1,0 +1,77 @@
+using UnityEngine;
+using PRIDALIN;
+public class Lamp_Target : MonoBehaviour {
+	GameObject MyTrans;
+	public GameObject particl_system_active;
+	public ParticleSystem Lantern_Blast;
+	public Score_n_timer_Script score_script;
+	public ALl_refernce all_ref;
+	public Vector3 intial_particle_pos;
+
+	[Space(10)]
+	public TextMesh hell_art_number;
+	public PRIDALINAnimationCurve number_curve_pos;
+	public PRIDALINAnimationCurve number_curve_scale;
+
+	void OnEnable(){
+		MyTrans = gameObject;
+		Animation2D.CacheAnimation2D (100);
+		all_ref = GameObject.Find ("All_Refernce_Scripts").GetComponent<ALl_refernce> ();
+
+		particl_system_active = Lantern_Blast.gameObject;
+
+		hell_art_number = GameObject.Find ("Hell_art_number").GetComponent<TextMesh> ();
+	}
+
+	void OnCollisionEnter(Collision col){
+		if (col.gameObject.CompareTag ("Arrow")) {
+
+			if (all_ref.main_screen_script.soundON) {
+				all_ref.MultiTouch.Bow_arrow_audioSource.clip = all_ref.MultiTouch.Arrow_hit_sound;
+				all_ref.MultiTouch.Bow_arrow_audioSource.Play ();
+			}
+
+			hell_art_number.transform.position = col.transform.position;
+			hell_art_number.text = "+300";
+			Animation2D.DoAnimate (hell_art_number.transform, new Vector3(col.transform.position.x,col.transform.position.y + 1f, col.transform.position.z),Animation2D.AnimationMode.LocalPosition,false,0,number_curve_pos, 2f,Vector3.one);
+			Animation2D.DoAnimate (hell_art_number.transform, new Vector3(0.015f,0.015f, 0.015f),Animation2D.AnimationMode.LocalScale,false,0,number_curve_pos, 0.75f,Vector3.one);
+			Invoke ("Number_hell_art_cortn", 1.5f);
+
+			all_ref.MultiTouch.Arrow.GetComponent<Collider> ().enabled = false;
+			col.collider.enabled = false;
+			col.rigidbody.isKinematic = true;
+
+
+			col.transform.parent = MyTrans.transform;
+
+			Lantern_Blast.Stop ();
+			Lantern_Blast.transform.position = col.transform.position;
+			particl_system_active.SetActive (true);
+			Lantern_Blast.Play ();
+
+			int temp_val = Random.Range (0, 6);
+
+			if (all_ref.main_screen_script.soundON) {
+				all_ref.MultiTouch.Appreciation_AudioSource.clip = all_ref.MultiTouch.Appreciation [temp_val];
+				all_ref.MultiTouch.Appreciation_AudioSource.Play ();
+			}
+
+			score_script.Addition_score (300);
+			Score_n_timer_Script.counter_prop++;
+
+			Invoke ("Close_stop", 1f);
+			MyTrans.SetActive (false);
+		}
+	}
+
+	void Number_hell_art_cortn(){
+		hell_art_number.transform.localScale = Vector3.zero;
+	}
+
+	void Close_stop(){
+		Lantern_Blast.Stop ();
+		particl_system_active.SetActive (false);
+		hell_art_number.transform.localScale = Vector3.zero;
+		this.enabled = false;
+	}
+}

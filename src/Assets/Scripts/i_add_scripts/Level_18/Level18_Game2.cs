@@ -1,0 +1,350 @@
+using UnityEngine;
+using System.Collections;
+using PRIDALIN;
+public class Level18_Game2 : MonoBehaviour {
+	public MultiTouch MT;
+	public ALl_refernce all_ref;
+	public Pot_Target[] pot_script;
+	public Ground_Target[] GT_script;
+	public GameObject[] Pot_prop;
+	public Transform[] GT_prop;
+	public Vector3[] initial_pos_GT;
+	public Vector3[] initial_euler_GT;
+	GameObject[] gameObjects;
+	
+	public Camera UIcam;
+	public float Timer_value;
+	public TextMesh _Timer;
+	public TextMesh _Timer_Shdw;
+	
+	public GameObject _level_cmpltd;
+	public GameObject _level_Failed;
+	
+	public GameObject _pause;
+	
+	public Transform complete_screen;
+	public Vector3 intial_pos_cmplt_screen;
+	
+	public GameObject resume_btn;
+	public GameObject Resetter_btn;
+	public GameObject Home_btn;
+	public GameObject levels_btn;
+	public GameObject next_btn;
+	
+	public bool pause_bool;
+	
+	public PRIDALINAnimationCurve curve_screen;
+	
+	public bool levels_completes_once;
+	public bool level_fails_once;
+	
+	public static Level18_Game2 InstanceLevel2_18;
+	void Awake()
+	{
+		InstanceLevel2_18 = this;
+	}
+	void OnEnable()
+	{
+		ALl_refernce.LevelNumMurtu = 48;
+		for(int i=0; i<pot_script.Length; i++)
+		{
+			pot_script[i].enabled = true;
+		}//for loop
+		
+		for(int i=0;i<GT_script.Length;i++)
+		{
+			GT_script[i].enabled = true;
+			initial_pos_GT[i] = GT_prop[i].localPosition;
+			initial_euler_GT[i] = GT_prop[i].localEulerAngles;
+		}//for loop
+		
+		Timer_value = all_ref.score_n_time.GameNo_evening_Time[17].Timer_array[0];
+		Score_n_timer_Script.counter_prop = 0;
+		all_ref.MultiTouch.universal_touch_enable_disable = false;
+	}
+	void Update()
+	{
+		if(!pause_bool)
+		{
+			Timer_value = Timer_value - Time.deltaTime;
+			string fillamount_n_refills =  Timer_value.ToString("f2");
+			_Timer.text = fillamount_n_refills;
+			_Timer_Shdw.text = fillamount_n_refills;
+		}
+		
+		if(Score_n_timer_Script.counter_prop == 9 && !levels_completes_once)
+		{
+			levels_completes_once = true;
+			level_fails_once = true;
+			InputX.enabled = false;
+			Main_Screen_UI.ScreenID = 7;
+			StartCoroutine(after_levels_completes());
+			pause_bool = true;
+		}
+		if(Timer_value <= 0 && !level_fails_once)
+		{
+			pause_bool = true;
+			Timer_value = 0f;
+			level_fails_once = true;
+			levels_completes_once = true;
+			_level_Failed.SetActive(true);
+			Animation2D.DoAnimate(complete_screen, new Vector3(0,0,-2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen,0.25f, Vector3.one);
+			if(all_ref.main_screen_script.soundON)
+			{
+				all_ref.MultiTouch.Bow_arrow_audioSource.clip = all_ref.MultiTouch.level_failed_sound;
+				all_ref.MultiTouch.Bow_arrow_audioSource.Play();
+			}
+			Main_Screen_UI.ScreenID = 7;
+			resume_btn.SetActive(false);
+			Resetter_btn.SetActive(true);
+			Home_btn.SetActive(true);
+			levels_btn.SetActive(true);
+			next_btn.SetActive(false);
+			
+			all_ref.MultiTouch.universal_touch_enable_disable = true;
+		}
+		if(InputX.GetKeyUp(KeyCode.Escape))
+		{
+			switch(Main_Screen_UI.ScreenID)
+			{
+				case 5:
+
+				Action_Pause_IN_Game();
+
+				break;
+
+				case 6:
+
+				Action_Resume();
+
+				break;
+
+				case 7:
+
+				Action_Levels();
+
+				break;
+			}
+		}
+	}
+	IEnumerator after_levels_completes()
+	{
+		yield return new WaitForSeconds(0.5f);
+		
+		if(all_ref.main_screen_script.soundON)
+		{
+			all_ref.MultiTouch.Bow_arrow_audioSource.clip = all_ref.MultiTouch.Level_complete_sound;
+			all_ref.MultiTouch.Bow_arrow_audioSource.Play();
+		}
+		all_ref.MultiTouch.universal_touch_enable_disable = true;
+		_level_cmpltd.SetActive(true);
+		InputX.enabled = true;
+		
+		if(Evening_Levels.terminator_comparator_2 >= all_ref.evening_levels_select_script.counter_for_level_completion_data_2)
+		{
+			all_ref.evening_levels_select_script.counter_for_level_completion_data_2++;
+			PlayerPrefsX.SetInt("Number_of_level_completed_2", all_ref.evening_levels_select_script.counter_for_level_completion_data_2);
+			PlayerPrefsX.Save();
+		}
+		resume_btn.SetActive(false);
+		Resetter_btn.SetActive(false);
+		Home_btn.SetActive(true);
+		levels_btn.SetActive(true);
+		next_btn.SetActive(true);
+		
+		Animation2D.DoAnimate(complete_screen, new Vector3(0,0,-2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen,0.25f, Vector3.one);
+	}
+	public void Action_Resetter()
+	{
+		all_ref.OnOKClicked();
+	}
+	public void Reset_level_48()
+	{
+		if(all_ref.main_screen_script.soundON)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+		DestroyAllObjects();
+		Score_n_timer_Script.counter_prop = 0;
+		Animation2D.DoAnimate(complete_screen, new Vector3(0,-15,-2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen,0.25f, Vector3.one);
+		pause_bool = false;
+		_pause.SetActive(false);
+		_level_cmpltd.SetActive(false);
+		_level_Failed.SetActive(false);
+		
+		Timer_value = all_ref.score_n_time.GameNo_evening_Time[17].Timer_array[0];
+		levels_completes_once = false;
+		level_fails_once = false;
+		Invoke("Active",0.5f);
+		
+		all_ref.MultiTouch.universal_touch_enable_disable = false;
+	}
+	public void Active()
+	{
+		for(int i=0; i<pot_script.Length; i++)
+		{
+			pot_script[i].enabled = true;
+			Pot_prop[i].SetActive(true);
+		}//for loop
+		
+		for(int i=0;i<GT_script.Length;i++)
+		{
+			GT_script[i].enabled = true;
+			GT_prop[i].localPosition = initial_pos_GT[i];
+			GT_prop[i].localEulerAngles = initial_euler_GT[i];
+		}//for loop
+	}
+	public void DestroyAllObjects() 
+	{
+	    GameObject[] a = GameObject.FindGameObjectsWithTag("Arrow");
+	
+	    foreach (GameObject target in a) {
+	        UnityEngine.Object.Destroy(target);
+	    }	
+		
+		
+		int childs =  Pot_prop[0].transform.childCount;
+    	for (int i = childs - 1; i >= 0; i--)
+        	{ Object.Destroy( Pot_prop[0].transform.GetChild(i).gameObject); }
+			
+		
+		int childs_2 =  Pot_prop[1].transform.childCount;
+    	for (int i = childs_2 - 1; i >= 0; i--)
+        	{ Object.Destroy( Pot_prop[1].transform.GetChild(i).gameObject); }
+		
+		
+		int childs_3 =  Pot_prop[2].transform.childCount;
+    	for (int i = childs_3 - 1; i >= 0; i--)
+        	{ Object.Destroy( Pot_prop[2].transform.GetChild(i).gameObject); }
+		
+		
+		int childs_4 =  Pot_prop[3].transform.childCount;
+    	for (int i = childs_4 - 1; i >= 0; i--)
+        	{ Object.Destroy( Pot_prop[3].transform.GetChild(i).gameObject); }
+		
+		
+		int childs_5 =  Pot_prop[4].transform.childCount;
+    	for (int i = childs_5 - 1; i >= 0; i--)
+        	{ Object.Destroy( Pot_prop[4].transform.GetChild(i).gameObject); }
+		
+		
+		int childs_6 =  Pot_prop[5].transform.childCount;
+    	for (int i = childs_6 - 1; i >= 0; i--)
+        	{ Object.Destroy( Pot_prop[5].transform.GetChild(i).gameObject); }
+		
+		
+		MT.Instant_arrow();
+	
+	}//method ends
+	public void Action_Home()
+	{
+		if(all_ref.main_screen_script.soundON)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+		Animation2D.DoAnimate(complete_screen, new Vector3(0,-15,-2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen,0.25f, Vector3.one);
+		pause_bool = false;
+		_pause.SetActive(false);
+		_level_cmpltd.SetActive(false);
+		_level_Failed.SetActive(false);
+		UIcam.transform.localPosition = new Vector3(-50f,1f,-5f);
+		all_ref.main_screen_script.itself_play_button_screen.SetActive(true);
+		Destroy(all_ref.evening_levels_select_script.Level_1);
+		Resources.UnloadUnusedAssets();
+		all_ref.main_screen_script.enabled = true;
+		all_ref.evening_level_18_script.enabled = false;
+	}
+	public void Action_Levels()
+	{
+		Main_Screen_UI.ScreenID = 4;
+		if(all_ref.main_screen_script.soundON)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+		Animation2D.DoAnimate(complete_screen, new Vector3(0,-15,-2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen,0.25f, Vector3.one);
+		pause_bool = false;
+		_pause.SetActive(false);
+		_level_cmpltd.SetActive(false);
+		_level_Failed.SetActive(false);
+		UIcam.transform.localPosition = new Vector3(-150f,1f,-5f);
+		all_ref.main_screen_script.evening_theme_select_screen.SetActive(true);
+		Destroy(all_ref.evening_levels_select_script.Level_1);
+		Resources.UnloadUnusedAssets();
+		all_ref.evening_levels_select_script.enabled = true;
+		all_ref.evening_level_18_script.enabled = false;
+	}
+	public void Action_Next()
+	{
+		if(all_ref.main_screen_script.soundON)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+		Destroy(all_ref.evening_levels_select_script.Level_1);
+		Resources.UnloadUnusedAssets();
+		pause_bool = false;
+		Animation2D.DoAnimate(complete_screen, new Vector3(0,-15,-2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen,0.25f, Vector3.one);
+		all_ref.evening_level_18_script.enabled = false;
+		all_ref.evening_levels_select_script.Action_Level19_2();
+		_level_cmpltd.SetActive(false);
+	}
+	public void Action_Resume()
+	{
+		Main_Screen_UI.ScreenID = 5;
+		if(all_ref.main_screen_script.soundON)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+		Animation2D.DoAnimate(complete_screen, new Vector3(0,-15,-2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen,0.25f, Vector3.one);
+		pause_bool = false;
+		_pause.SetActive(false);
+		all_ref.MultiTouch.universal_touch_enable_disable = false;
+	}
+	public void Action_Pause_IN_Game()
+	{
+		Main_Screen_UI.ScreenID = 6;
+		if(all_ref.main_screen_script.soundON)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+		Animation2D.DoAnimate(complete_screen, new Vector3(0,0,-2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen,0.25f, Vector3.one);
+		pause_bool = true;
+		_pause.SetActive(true);
+		resume_btn.SetActive(true);
+		Resetter_btn.SetActive(true);
+		Home_btn.SetActive(false);
+		levels_btn.SetActive(true);
+		next_btn.SetActive(false);
+		
+		all_ref.MultiTouch.universal_touch_enable_disable = true;
+	}
+	void OnDisable()
+	{
+		Reset_level_48();
+		for(int i=0; i<pot_script.Length; i++)
+		{
+			pot_script[i].enabled = false;
+		}//for loop
+		for(int i=0;i<GT_script.Length;i++)
+		{
+			GT_script[i].enabled = false;
+		}//for loop
+		all_ref.MultiTouch.universal_touch_enable_disable = true;
+		all_ref.evening_levels_select_script.levels_Active_inactive[17].SetActive(false);
+	}
+	void OnApplicationPause(bool paused)
+	{
+		if(!paused)
+		{
+			paused = true;
+		}
+		else if(levels_completes_once || level_fails_once)
+		{
+			paused = true;
+		}
+		else if(!levels_completes_once || !level_fails_once)
+		{
+			Action_Pause_IN_Game();
+			InputX.enabled = true;
+		}
+	}
+}

@@ -1,0 +1,351 @@
+using UnityEngine;
+using System.Collections;
+using PaperPlaneTools;
+using PRIDALIN;
+using UnityEngine.SceneManagement;
+
+public class Level10_Game2 : MonoBehaviour {
+
+	public MultiTouch MT;
+	public ALl_refernce all_ref;
+	public static Level10_Game2 InstanceLevel2_10;
+	public Ballon_Target[] Ballon_scripts;
+	public GameObject[] Ballon_props;
+	GameObject[] gameObjects;
+	public Camera UIcam;
+
+	public float Timer_value;
+	public TextMesh _Timer;
+	public TextMesh _Timer_Shdw;
+	public GameObject _level_cmpltd;
+	public GameObject _level_Failed;
+	public GameObject _pause;
+	public Transform complete_screen;   
+	public Vector3 intial_pos_cmplt_screen;
+	public GameObject resume_btn;
+	public GameObject Resetter_btn;
+	public GameObject Home_btn;
+	public GameObject levels_btn;
+	public GameObject next_btn;
+	public bool pause_bool;
+	public PRIDALINAnimationCurve curve_screen;
+	public bool levels_completes_once;
+	public bool level_fails_once;
+
+	void Awake()
+	{
+		InstanceLevel2_10 = this;
+	}
+
+	void OnEnable()
+	{
+		ALl_refernce.LevelNumTeltanor = 40;
+		for (int i = 0; i < Ballon_scripts.Length; i++)
+		{
+			Ballon_props[i].SetActive(true);
+			Ballon_scripts[i].enabled = true;
+		}
+		Timer_value = all_ref.score_n_time.GameNo_evening_Time[9].Timer_array[0];
+		intial_pos_cmplt_screen = complete_screen.localPosition;
+		all_ref.MultiTouch.universal_touch_enable_disable = false;
+		Score_n_timer_Script.counter_prop = 0;
+	}
+	
+	void Update()
+	{
+		if(pause_bool == false)
+		{
+			Timer_value -= Time.deltaTime;
+			string minutes = ((float)Timer_value).ToString("f2");
+			_Timer.text = minutes;
+			_Timer_Shdw.text = minutes;
+		}
+		
+		if ((Score_n_timer_Script.counter_prop == 6)&&(levels_completes_once == false))
+		{
+			levels_completes_once = true; level_fails_once = true;
+			InputX.enabled = false;
+			Main_Screen_UI.ScreenID = 7;
+			StartCoroutine (after_levels_completes ());
+			pause_bool = true;
+		}
+		
+		if ((Timer_value <= 0) && (level_fails_once == false ))
+		{
+			Timer_value = 0;
+			pause_bool =  true;
+			level_fails_once = true; levels_completes_once = true;
+			_level_Failed.SetActive(true);	
+			Animation2D.DoAnimate(complete_screen, new Vector3(0f, 0f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0.0f, curve_screen, 0.25f, new Vector3(1f, 1f, 1f));
+			if(all_ref.main_screen_script.soundON == true)
+			{
+				all_ref.MultiTouch.Bow_arrow_audioSource.clip = all_ref.MultiTouch.level_failed_sound;
+				all_ref.MultiTouch.Bow_arrow_audioSource.Play();
+			}
+			
+			Main_Screen_UI.ScreenID = 7;
+			
+			resume_btn.SetActive(false);
+			Resetter_btn.SetActive(true);
+			Home_btn.SetActive(true);
+			levels_btn.SetActive(true);
+			next_btn.SetActive(false);
+			all_ref.MultiTouch.universal_touch_enable_disable = true;
+		}
+		
+		if (InputX.GetKeyUp(KeyCode.Escape)) 
+		{
+			switch (Main_Screen_UI.ScreenID) 
+			{
+			case 5:
+				Action_Pause_IN_Game ();
+				break;
+			case 6:
+				Action_Resume ();
+				break;
+			case 7:
+				Action_Levels ();
+				break;
+			}
+		}
+	}
+	
+	IEnumerator after_levels_completes()
+	{
+		yield return new WaitForSeconds(0.5f);
+		if(all_ref.main_screen_script.soundON == true)
+		{
+			all_ref.MultiTouch.Bow_arrow_audioSource.clip = all_ref.MultiTouch.Level_complete_sound;
+			all_ref.MultiTouch.Bow_arrow_audioSource.Play();
+		}	
+		all_ref.MultiTouch.universal_touch_enable_disable = true;
+		_level_cmpltd.SetActive(true);		
+		InputX.enabled = true;
+		
+		if(Evening_Levels.terminator_comparator_2 >= all_ref.evening_levels_select_script.counter_for_level_completion_data_2)
+		{
+			all_ref.evening_levels_select_script.counter_for_level_completion_data_2 +=1;
+			PlayerPrefsX.SetInt("Number_of_level_completed_2", all_ref.evening_levels_select_script.counter_for_level_completion_data_2);
+			PlayerPrefsX.Save();
+		}
+		resume_btn.SetActive(false);
+		Resetter_btn.SetActive(false);
+		Home_btn.SetActive(true);
+		levels_btn.SetActive(true);
+		next_btn.SetActive(true);
+		Animation2D.DoAnimate (complete_screen, new Vector3 (0f, 0f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0.0f, curve_screen, 0.25f, new Vector3 (1f, 1f, 1f));
+	}
+
+	public void Action_Resetter()
+	{
+		all_ref.OnOKClicked();
+	}
+	
+	public void Reset_level_40()
+	{
+		levels_completes_once = false;
+		level_fails_once = false;
+		if(all_ref.main_screen_script.soundON == true)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+
+		DestroyAllObjects ();
+		Score_n_timer_Script.counter_prop = 0 ;
+		Animation2D.DoAnimate(complete_screen, new Vector3(0f, -15f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0.0f, curve_screen, 0.25f, new Vector3(1f, 1f, 1f));
+		pause_bool = false;  
+		_pause.SetActive(false);
+		_level_cmpltd.SetActive(false);
+		_level_Failed.SetActive(false);
+		Timer_value = all_ref.score_n_time.GameNo_evening_Time[9].Timer_array[0];
+		Invoke("Active", 0.5f);
+
+		all_ref.MultiTouch.universal_touch_enable_disable = false;
+	}
+	
+	public void Active()
+	{	
+		for (int i = 0; i < Ballon_scripts.Length; i++)
+		{
+			Ballon_scripts[i].enabled = true;
+			Ballon_props[i].SetActive(true);
+		}
+	}
+	
+	public void DestroyAllObjects()
+	{
+		#region to Destroy Arrows
+		GameObject[] gameObjects;
+		gameObjects = GameObject.FindGameObjectsWithTag("Arrow");
+		foreach (var target in gameObjects)
+		{
+			Destroy (target);
+		}
+		#endregion
+		
+		#region to Destroy _1_ballon Childrens
+		int childs_1 = Ballon_props[0].transform.childCount;
+		for (int i = childs_1 - 1; i >= 0; i--)
+		{
+			Destroy (Ballon_props[0].transform.GetChild (i).gameObject);
+		}
+		#endregion
+		
+		#region to Destroy _2_ballon Childrens
+		int childs_2 = Ballon_props[1].transform.childCount;
+		for (int i = childs_2 - 1; i >= 0; i--)
+		{
+			Destroy (Ballon_props[1].transform.GetChild (i).gameObject);
+		}
+		#endregion
+		#region to Destroy _3_ballon Childrens
+		int childs_3 = Ballon_props[2].transform.childCount;
+		for (int i = childs_3 - 1; i >= 0; i--)
+		{
+			Destroy (Ballon_props[2].transform.GetChild (i).gameObject);
+		}
+		#endregion
+		#region to Destroy _4_ballon Childrens
+		int childs_4 = Ballon_props[3].transform.childCount;
+		for (int i = childs_4 - 1; i >= 0; i--)
+		{
+			Destroy (Ballon_props[3].transform.GetChild (i).gameObject);
+		}
+		#endregion
+		#region to Destroy _5_ballon Childrens
+		int childs_5 = Ballon_props[4].transform.childCount;
+		for (int i = childs_5 - 1; i >= 0; i--)
+		{
+			Destroy (Ballon_props[4].transform.GetChild (i).gameObject);
+		}
+		#endregion
+		#region to Destroy _6_ballon Childrens
+		int childs_6 = Ballon_props[5].transform.childCount;
+		for (int i = childs_6 - 1; i >= 0; i--)
+		{
+			Destroy (Ballon_props[5].transform.GetChild (i).gameObject);
+		}
+		#endregion
+		MT.Instant_arrow();
+	}
+
+	public void Action_Home()
+	{
+		if(all_ref.main_screen_script.soundON == true)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+		
+		Animation2D.DoAnimate(complete_screen, new Vector3(0f, -15f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0.0f, curve_screen, 0.25f, new Vector3(1f, 1f, 1f));
+		pause_bool = false;
+		_pause.SetActive(false);
+		_level_cmpltd.SetActive(false);
+		_level_Failed.SetActive(false);
+
+		UIcam.transform.localPosition = new Vector3(-50f, 1, -5f);
+		all_ref.main_screen_script.itself_play_button_screen.SetActive (true);
+		Destroy(all_ref.evening_levels_select_script.Level_1);
+		Resources.UnloadUnusedAssets();
+		all_ref.main_screen_script.enabled = true;
+		all_ref.evening_level_10_script.enabled = false;
+	}
+	
+	public void Action_Levels()
+	{
+		Main_Screen_UI.ScreenID = 4;
+		if(all_ref.main_screen_script.soundON == true)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+		
+		Animation2D.DoAnimate(complete_screen, new Vector3(0f, -15f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0.0f, curve_screen, 0.25f, new Vector3(1f, 1f, 1f));
+		pause_bool = false; 
+		_pause.SetActive(false);
+		_level_cmpltd.SetActive(false);
+		_level_Failed.SetActive(false);
+		UIcam.transform.localPosition = new Vector3(-150f, 1, -5f);
+		all_ref.main_screen_script.evening_theme_select_screen.SetActive(true);
+		Destroy(all_ref.evening_levels_select_script.Level_1);
+		Resources.UnloadUnusedAssets();
+		all_ref.evening_levels_select_script.enabled = true;
+		all_ref.evening_level_10_script.enabled = false;
+	}
+	
+	public void Action_Next()
+	{
+		if(all_ref.main_screen_script.soundON == true)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+
+		Destroy(all_ref.evening_levels_select_script.Level_1);
+		Resources.UnloadUnusedAssets();
+		pause_bool = false;
+		Animation2D.DoAnimate(complete_screen, new Vector3(0f, -15f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0.0f, curve_screen, 0.25f, new Vector3(1f, 1f, 1f));
+
+		all_ref.evening_level_10_script.enabled = false;
+		all_ref.evening_levels_select_script.Action_Level11_2();
+		_level_cmpltd.SetActive(false);
+	}
+	
+	public void Action_Resume()
+	{
+		Main_Screen_UI.ScreenID = 5;
+		if(all_ref.main_screen_script.soundON == true)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+		
+		Animation2D.DoAnimate(complete_screen, new Vector3(0f, -15f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0.0f, curve_screen, 0.25f, new Vector3(1f, 1f, 1f));
+		pause_bool = false;
+		_pause.SetActive(false);
+		
+		all_ref.MultiTouch.universal_touch_enable_disable = false;
+	}
+	
+	public void Action_Pause_IN_Game()
+	{
+		Main_Screen_UI.ScreenID = 6;
+		if(all_ref.main_screen_script.soundON == true)
+		{
+			all_ref.MultiTouch.UI_button_source.Play();
+		}
+		
+		Animation2D.DoAnimate(complete_screen, new Vector3(0f, 0f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0.0f, curve_screen, 0.25f, new Vector3(1f, 1f, 1f));
+		pause_bool = true;
+		_pause.SetActive(true);
+		resume_btn.SetActive(true);
+		Resetter_btn.SetActive(true);
+		Home_btn.SetActive(false);
+		levels_btn.SetActive(true);
+		next_btn.SetActive(false);
+		all_ref.MultiTouch.universal_touch_enable_disable = true;
+	}
+	
+	void OnDisable()
+	{
+		Reset_level_40();
+
+		for (int i = 0; i < Ballon_scripts.Length; i++)
+		{
+			Ballon_scripts[i].enabled = false;
+		}
+
+		all_ref.evening_levels_select_script.levels_Active_inactive[9].SetActive (false);
+		all_ref.MultiTouch.universal_touch_enable_disable = true;
+	}
+	
+	void OnApplicationPause(bool paused)
+	{
+		if (!paused) {
+			paused = true;
+		} else if ((levels_completes_once == true) || (level_fails_once == true)) {
+			paused = true;	
+		} else if ((levels_completes_once == false) || (level_fails_once == false)) {
+			{
+				Action_Pause_IN_Game();
+				InputX.enabled = true;
+			}
+		}
+	}
+}

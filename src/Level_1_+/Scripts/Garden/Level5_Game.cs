@@ -1,0 +1,393 @@
+using UnityEngine;
+using System.Collections;
+using PRIDALIN;
+
+public class Level5_Game : MonoBehaviour
+{
+    public MultiTouch MT;
+    public ALl_refernce all_ref;
+    public Ground_Target prop1_script_Left;
+    public Ground_Target prop2_script_Right;
+    public Pot_Target pot_script_left;
+    public Pot_Target pot_script_right;
+
+    public _Stand_Target _1_stand;
+    public _Stand_Target _2_stand;
+    public Transform _prop1_left;
+    public Transform _prop2_right;
+
+    public GameObject pot_left;
+    public GameObject pot_right;
+
+
+    public Vector3 _intial_pos_prop1_left;
+    public Vector3 _intial_pos_prop2_right;
+
+    public Vector3 _intial_pos_pot_left;
+    public Vector3 _intial_pos_pot_right;
+
+    public Camera UIcam;
+
+
+    GameObject[] gameObjects;  /// destroy arrows
+    public float Timer_value;
+    public TextMesh _Timer;
+    public TextMesh _Timer_Shdw;
+
+    public GameObject _level_cmpltd; //Level complete
+    public GameObject _level_Failed;
+    public GameObject _pause;
+    public Transform complete_screen;
+    public Vector3 intial_pos_cmplt_screen;
+    public GameObject resume_btn;
+    public GameObject Resetter_btn;
+    public GameObject Home_btn;
+    public GameObject levels_btn;
+    public GameObject next_btn;
+
+	public bool pause_bool;
+    public PRIDALINAnimationCurve curve_screen;
+
+    public static Level5_Game InstanceLevel1_5;
+
+    void Awake() 
+	{ 
+		InstanceLevel1_5 = this; 
+	} 
+    void OnEnable()
+    { 
+		ALl_refernce.LevelNumTeltanor = 5;
+	
+        _intial_pos_pot_left = pot_left.transform.localPosition;
+        _intial_pos_pot_right = pot_right.transform.localPosition;
+
+
+        _intial_pos_prop1_left = _prop1_left.localPosition;
+        _intial_pos_prop2_right = _prop2_right.localPosition;
+
+        pot_script_left.enabled = true;
+        pot_script_right.enabled = true;
+
+        prop1_script_Left.enabled = true;
+        prop2_script_Right.enabled = true;
+        _1_stand.enabled = true;
+        _2_stand.enabled = true;
+        Timer_value = all_ref.score_n_time.GameNo_morning_Time[4].Timer_array[0];
+        intial_pos_cmplt_screen = complete_screen.localPosition;
+
+        all_ref.MultiTouch.universal_touch_enable_disable = false;
+        Score_n_timer_Script.counter_prop = 0;
+     
+    }
+	
+	public bool levels_completes_once = false;
+	public bool level_fails_once = false;
+    void Update()
+    {
+		if(!pause_bool)
+		{
+	        Timer_value -= Time.deltaTime;
+	        string Timer_Text = Timer_value.ToString("f2");
+	        _Timer.text = Timer_Text;
+	        _Timer_Shdw.text = Timer_Text;
+		}
+        /////////== for Level completion or failure ===============
+        if (Score_n_timer_Script.counter_prop == 4 && levels_completes_once == false)
+        {
+            levels_completes_once = true; 
+			level_fails_once = true;
+            InputX.enabled = false;
+            StartCoroutine(after_levels_completes());
+            Main_Screen_UI.ScreenID = 7;
+			pause_bool = true;
+        }
+
+        if (Timer_value <= 0 && level_fails_once == false)
+        {
+            pause_bool = true;
+            Timer_value = 0; 
+			level_fails_once = true;
+			levels_completes_once = true;
+			_level_Failed.SetActive(true);
+            Animation2D.DoAnimate(complete_screen, new Vector3(0, 0, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen, 0.25f, new Vector3(1, 1, 1));
+
+            if (all_ref.main_screen_script.soundON == true)
+            {
+                all_ref.MultiTouch.Bow_arrow_audioSource.clip = all_ref.MultiTouch.level_failed_sound;
+                all_ref.MultiTouch.Bow_arrow_audioSource.Play();
+            }
+            Main_Screen_UI.ScreenID = 7;
+            resume_btn.SetActive(false);
+            Resetter_btn.SetActive(true);
+            Home_btn.SetActive(true);
+            levels_btn.SetActive(true);
+            next_btn.SetActive(false);
+
+            all_ref.MultiTouch.universal_touch_enable_disable = true;
+        }
+
+        if (InputX.GetKeyUp(KeyCode.Escape))
+        {
+            switch (Main_Screen_UI.ScreenID)
+			{
+                case 5:
+                    Action_Pause_IN_Game();
+                    break;
+
+                case 6:
+                    Action_Resume();
+                    break;
+
+                case 7:
+                    Action_Levels();
+                    break;
+
+                default:
+                    break;
+			}
+        }
+    } ///////== End of Update function 
+
+    IEnumerator after_levels_completes()
+    {
+        yield return new WaitForSeconds(0.5f);
+
+        if (all_ref.main_screen_script.soundON == true)
+        {
+            all_ref.MultiTouch.Bow_arrow_audioSource.clip = all_ref.MultiTouch.Level_complete_sound;
+            all_ref.MultiTouch.Bow_arrow_audioSource.Play();
+        }
+
+        all_ref.MultiTouch.universal_touch_enable_disable = true;
+        _level_cmpltd.SetActive(true);
+        InputX.enabled = true;
+        if (Morning_Levels.terminator_comparator_1 >= all_ref.morning_levels_select_script.counter_for_level_completion_data)
+        {
+            all_ref.morning_levels_select_script.counter_for_level_completion_data += 1;
+            PlayerPrefsX.SetInt("Number_of_level_completed",
+				all_ref.morning_levels_select_script.counter_for_level_completion_data);
+            PlayerPrefsX.Save();
+        }
+
+        resume_btn.SetActive(false);
+        Resetter_btn.SetActive(false);
+        Home_btn.SetActive(true);
+        levels_btn.SetActive(true);
+        next_btn.SetActive(true);
+
+
+        PRIDALIN.Animation2D.DoAnimate(complete_screen, new Vector3(0, 0, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen, 0.25f, new Vector3(1, 1, 1));
+    }
+
+    public void  Action_Resetter()
+    {
+        all_ref.OnOKClicked();
+    }
+
+    public void Reset_level_5()
+    {
+        if (all_ref.main_screen_script.soundON == true)
+        {
+            all_ref.MultiTouch.UI_button_source.Play();
+        }
+
+        _prop1_left.localPosition = _intial_pos_prop1_left;
+        _prop2_right.localPosition = _intial_pos_prop2_right;
+        pot_left.transform.localPosition = _intial_pos_pot_left;
+        pot_right.transform.localPosition = _intial_pos_pot_right;
+
+
+         _prop1_left.localEulerAngles = new Vector3(0, 180, 0);
+         _prop2_right.localEulerAngles = new Vector3(0, 180, 0);
+         pot_left.transform.localEulerAngles = new Vector3(0, 180, 0);
+         pot_right.transform.localEulerAngles = new Vector3(0, 180, 0);
+
+        DestroyAllObjects();
+        Score_n_timer_Script.counter_prop = 0;
+        Animation2D.DoAnimate(complete_screen, new Vector3(0, -15, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen, 0.25f, new Vector3(1, 1, 1));
+		
+		pause_bool = false;
+        _pause.SetActive(false);
+        _level_cmpltd.SetActive(false);  
+        _level_Failed.SetActive(false);
+        Timer_value = all_ref.score_n_time.GameNo_morning_Time[4].Timer_array[0];
+		
+		levels_completes_once = false;
+		level_fails_once = false;
+		
+		Invoke("Active", 0.5f);
+        all_ref.MultiTouch.universal_touch_enable_disable = false;
+    
+    }
+    public void Active()
+    {
+        pot_left.SetActive(true);
+        pot_right.SetActive(true);
+        pot_script_left.enabled = true;
+        pot_script_right.enabled = true;
+         prop1_script_Left.enabled = true;
+         prop2_script_Right.enabled = true;
+        _1_stand.enabled = true;
+        _2_stand.enabled = true;
+    }
+    public void DestroyAllObjects()  // /// Destroy Arrow shots
+    {
+        gameObjects = GameObject.FindGameObjectsWithTag("Arrow");
+
+        for (int i = 0; i < gameObjects.Length - 1; i++)
+        {
+            Destroy(gameObjects[i]);
+            MT.Instant_arrow();
+        }
+        int childCount = pot_left.transform.childCount;
+        for (int i = childCount - 1; i >= 0; i--)
+        {
+
+            GameObject.Destroy(pot_left.transform.GetChild(i).gameObject);
+        }
+        int childCount1 = pot_right.transform.childCount;
+        for (int i = childCount1 - 1; i >= 0; i--)
+        {
+
+            GameObject.Destroy(pot_right.transform.GetChild(i).gameObject);
+        }
+    }
+
+    public void Action_Home()
+    {
+        if (all_ref.main_screen_script.soundON == true)
+        {
+            all_ref.MultiTouch.UI_button_source.Play();
+        }
+        
+            
+        
+        Animation2D.DoAnimate(complete_screen, new Vector3(0, -15, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen, 0.25f, new Vector3(1, 1, 1));
+       
+        pause_bool = false;
+        _pause.SetActive(false);
+        _level_cmpltd.SetActive(false); 
+        _level_Failed.SetActive(false);
+
+        UIcam.transform.localPosition = new Vector3(-50, 1, -5);
+        all_ref.main_screen_script.itself_play_button_screen.SetActive(true);
+
+        Destroy(all_ref.morning_levels_select_script.Level_1);
+        Resources.UnloadUnusedAssets();
+
+        all_ref.main_screen_script.enabled = true;
+        all_ref.morning_level_5_script.enabled = false;
+    }
+    public void Action_Levels()
+    {
+        Main_Screen_UI.ScreenID = 4;
+
+        if (all_ref.main_screen_script.soundON == true)
+        {
+            all_ref.MultiTouch.UI_button_source.Play();
+        }
+
+        Animation2D.DoAnimate(complete_screen, new Vector3(0, -15, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen, 0.25f, new Vector3(1, 1, 1));
+
+        pause_bool = false;
+        _pause.SetActive(false);
+        _level_cmpltd.SetActive(false); 
+        _level_Failed.SetActive(false);
+
+        UIcam.transform.localPosition = new Vector3(-100, 1, -5);
+        all_ref.main_screen_script.morning_theme_select_screen.SetActive(true);
+
+        Destroy(all_ref.morning_levels_select_script.Level_1);
+        Resources.UnloadUnusedAssets();
+
+        all_ref.morning_levels_select_script.enabled = true;
+        all_ref.morning_level_5_script.enabled = false;
+    }
+    public void Action_Next()
+    {
+        if (all_ref.main_screen_script.soundON == true)
+        {
+            all_ref.MultiTouch.UI_button_source.Play();
+        }
+
+        Destroy(all_ref.morning_levels_select_script.Level_1);
+        Resources.UnloadUnusedAssets();
+        pause_bool = false;
+        Animation2D.DoAnimate(complete_screen, new Vector3(0, -15, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen, 0.25f, new Vector3(1, 1, 1));
+
+        all_ref.morning_level_5_script.enabled = false;
+        all_ref.morning_levels_select_script.Action_Level6_1();
+        _level_cmpltd.SetActive(false);
+
+
+    }
+    public void Action_Resume()
+    {
+        Main_Screen_UI.ScreenID = 5;
+        if (all_ref.main_screen_script.soundON == true)
+        {
+            all_ref.MultiTouch.UI_button_source.Play();
+        }
+        Animation2D.DoAnimate(complete_screen, new Vector3(0, -15, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen, 0.25f, new Vector3(1, 1, 1));
+        pause_bool = false;
+        _pause.SetActive(false);
+        all_ref.MultiTouch.universal_touch_enable_disable = false;
+
+    }
+    public void Action_Pause_IN_Game()
+    {
+        Main_Screen_UI.ScreenID = 6;
+        if (all_ref.main_screen_script.soundON == true)
+        {
+            all_ref.MultiTouch.UI_button_source.Play();
+        }
+        Animation2D.DoAnimate(complete_screen, new Vector3(0, 0, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0, curve_screen, 0.25f, new Vector3(1, 1, 1));
+        pause_bool = true;
+        _pause.SetActive(true);
+        resume_btn.SetActive(true);
+        Resetter_btn.SetActive(true);
+        Home_btn.SetActive(false);
+        levels_btn.SetActive(true);
+        next_btn.SetActive(false);
+
+        all_ref.MultiTouch.universal_touch_enable_disable = true;
+    }
+
+    public void OnDisable()
+    {
+        Reset_level_5();
+        pot_script_left.enabled = false;
+         pot_script_right.enabled = false;
+
+         prop1_script_Left.enabled = false;
+         prop2_script_Right.enabled = false;
+        _1_stand.enabled = false;
+        _2_stand.enabled = false;
+
+        all_ref.morning_levels_select_script.levels_Active_inactive[4].SetActive(false);
+        all_ref.MultiTouch.universal_touch_enable_disable = true;
+
+    }
+    ////////-=========  ON PAUSE
+    void OnApplicationPause(bool paused)
+    {
+          if(!paused)
+          { 
+                paused = true; 
+            
+          }
+          else
+          {
+              if(levels_completes_once == true || level_fails_once == true)
+              {
+                  paused = true; 
+              }
+              else if(levels_completes_once == false || level_fails_once == false)
+              {
+                Action_Pause_IN_Game();
+                InputX.enabled = true;  
+              }
+          }
+    }
+
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class All_ENV : MonoBehaviour {
+	
+	private Transform MyTrans;
+	public ALl_refernce all_ref;
+	
+	void OnEnable () {
+		MyTrans = transform;
+		all_ref = GameObject.Find("All_Refernce_Scripts").GetComponent<ALl_refernce>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+	
+	void OnCollisionEnter (Collision col)
+	{
+			if(col.gameObject.tag == "Arrow")
+			{
+			if(all_ref.main_screen_script.soundON)
+				{
+					all_ref.MultiTouch.Bow_arrow_audioSource.clip = all_ref.MultiTouch.Arrow_hit_sound;
+         			all_ref.MultiTouch.Bow_arrow_audioSource.Play();
+				}
+			
+
+			all_ref.MultiTouch.Arrow.GetComponent<Collider>().enabled = false;
+			col.collider.enabled = false;
+			col.rigidbody.isKinematic = true;
+			col.transform.parent= MyTrans;
+
+			}
+			
+	}
+}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SampleClassLibrary;
 using PRIDALIN;
 using PRIDALIN.Promotion;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using PRIDALIN;
 using System.Collections.Generic;
-using SimpleJSON;
 public class Level16_Game : MonoBehaviour
 {
     public MultiTouch  MT;

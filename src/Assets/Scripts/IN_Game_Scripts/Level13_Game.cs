@@ -1,12 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
-using SampleClassLibrary;
 using PRIDALIN;
-using ICSharpCode.SharpZipLib.Zip;
 
 public class Level13_Game : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using PRIDALIN;
-using UnityEngine.SocialPlatforms;
 
 public class Level28_Game2 : MonoBehaviour 
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using PaperPlaneTools;
 using PRIDALIN;
-using UnityEngine.SceneManagement;
 
 public class Level9_Game : MonoBehaviour {
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using PRIDALIN;
 using System.Collections.Generic;
-using UnityEngine.SocialPlatforms;
 
 public class Level2_Game : MonoBehaviour
 {

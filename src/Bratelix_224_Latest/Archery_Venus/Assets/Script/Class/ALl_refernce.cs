@@ -4,6 +4,7 @@ public class ALl_refernce : MonoBehaviour {
 
 	public MultiTouch MultiTouch;
 	public static int LevelNumMurtu;
+	public static int LevelNumTeltanor { get { return LevelNumMurtu; } set { LevelNumMurtu = value; } }
 
 	public Main_Screen_UI main_screen_script;
 	public Shop_Screen Shop_script;

@@ -72,14 +72,9 @@ public class Commands
 			Frame ();
 			break;
 		case "hit":
-			GameObject arrow = scene.all_ref.MultiTouch.Arrow;
 			if (g == null)
 				return Say ("nothing named " + (w.Length > 1 ? w [1] : ""));
-			if (!arrow || !arrow.GetComponent<Collider> ().enabled)
-				return Say ("no arrow in flight");
-			arrow.transform.position = g.transform.position;
-			Engine.Strike (arrow, g);
-			Frame ();
+			Hit (g);
 			break;
 		case "key":
 			Frame (new[] { KeyCode.Escape });
@@ -113,6 +108,20 @@ public class Commands
 			return Say ("commands: click <object> <method> | press|move|release <object> [dx dy] | hit <object> | key escape | mouse down|up | background | promo alert <url> <message> | promo more | wait <seconds> | show | quit");
 		}
 		return true;
+	}
+
+	// the flying arrow strikes the object
+	public void Hit (GameObject g)
+	{
+		GameObject arrow = scene.all_ref.MultiTouch.Arrow;
+		if (!arrow || !arrow.GetComponent<Collider> ().enabled)
+		{
+			Say ("no arrow in flight");
+			return;
+		}
+		arrow.transform.position = g.transform.position;
+		Engine.Strike (arrow, g);
+		Frame ();
 	}
 
 	static bool Say (string text)

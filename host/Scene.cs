@@ -178,7 +178,7 @@ public class Scene
 				if (value != null && ((Array)value).Length > 0)
 					continue;
 				Type element = type.GetElementType ();
-				int size = owner is Morning_Levels || owner is Evening_Levels ? 30 : Array_size;
+				int size = owner is Morning_Levels || owner is Evening_Levels || owner is Score_n_timer_Script ? 30 : Array_size;
 				Array array = Array.CreateInstance (element, size);
 				for (int i = 0; i < size; i++)
 					array.SetValue (Make (owner, f, element, f.Name + "[" + i + "]", parent, depth, i), i);

@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[Collection ("scene")]
+public class LevelTests
+{
+	// the active objects of the level being played that an arrow can strike
+	static List<GameObject> Targets (Transform root)
+	{
+		List<GameObject> found = new List<GameObject> ();
+		if (!root.gameObject.activeInHierarchy)
+			return found;
+		Collider c = root.GetComponent<Collider> ();
+		if (c != null && c.enabled && root.GetComponent<MonoBehaviour> () != null)
+			found.Add (root.gameObject);
+		for (int i = 0; i < root.childCount; i++)
+			found.AddRange (Targets (root.GetChild (i)));
+		return found;
+	}
+
+	static GameObject Panel (MonoBehaviour level, string name)
+	{
+		return (GameObject)level.GetType ().GetField (name).GetValue (level);
+	}
+
+	// shoots and hits the level's targets until its complete panel shows
+	static void Win (Play play, MonoBehaviour level, Transform root)
+	{
+		for (int shot = 0; shot < 40 && !Panel (level, "_level_cmpltd").activeSelf; shot++)
+		{
+			List<GameObject> targets = Targets (root);
+			Assert.True (targets.Count > 0, level.GetType ().Name + ": no target left to hit, " + Score_n_timer_Script.counter_prop + " hit");
+			play.Do ("press Fire_Button", "release Fire_Button");
+			play.host.Hit (targets [0]);
+			play.Do ("wait 3");
+		}
+	}
+
+	[Fact]
+	public void Every_level_is_won_by_hitting_its_targets_then_lost_on_time ()
+	{
+		List<string> faults = new List<string> ();
+		using (Play play = new Play ())
+		{
+			foreach (string theme in new[] { "Morning", "Evening" })
+			{
+				string select = theme + "_Levels", suffix = theme == "Morning" ? "_1" : "_2", key = theme == "Morning" ? "Number_of_level_completed" : "Number_of_level_completed_2";
+				GameObject[] roots = theme == "Morning" ? play.all_ref.morning_levels_select_script.levels_Active_inactive : play.all_ref.evening_levels_select_script.levels_Active_inactive;
+				play.Do ("click Main_Screen_UI Action_Play", "click Theme_Selection Action_" + theme);
+				for (int N = 1; N <= 30; N++)
+				{
+					string name = theme + " level " + N;
+					play.Do ("click " + select + " Action_Level" + N + suffix);
+					MonoBehaviour level = play.host.Playing ();
+					if (level == null)
+					{
+						faults.Add (name + " did not start");
+						continue;
+					}
+					Win (play, level, roots [N - 1].transform);
+					int completed;
+					PRIDALIN.PlayerPrefsX.GetInt (key, out completed);
+					if (!Panel (level, "_level_cmpltd").activeSelf || completed != N)
+					{
+						faults.Add (name + " was not won: " + Score_n_timer_Script.counter_prop + " hit, " + play.Do ("show"));
+						PRIDALIN.PlayerPrefsX.SetInt (key, N);
+					}
+					play.Do ("click " + level.GetType ().Name + " Action_Levels", "click " + select + " Action_Level" + N + suffix);
+					if (play.host.Playing () != level)
+						faults.Add (name + " did not start again");
+					play.Do ("wait " + (Scene.Level_time + 1));
+					if (!Panel (level, "_level_Failed").activeSelf)
+						faults.Add (name + " was not lost on time: " + play.Do ("show"));
+					play.Do ("click " + level.GetType ().Name + " Action_Levels");
+				}
+				play.Do ("click " + select + (theme == "Morning" ? " Action_Back_level_to_home_1" : " Action_Back_level_to_home_2"));
+			}
+		}
+		Assert.True (faults.Count == 0, string.Join ("\n", faults));
+	}
+}

@@ -31,7 +31,8 @@ public class LevelTests
 		for (int shot = 0; shot < 40 && !Panel (level, "_level_cmpltd").activeSelf; shot++)
 		{
 			List<GameObject> targets = Targets (root);
-			Assert.True (targets.Count > 0, level.GetType ().Name + ": no target left to hit, " + Score_n_timer_Script.counter_prop + " hit");
+			if (targets.Count == 0)
+				return;
 			play.Do ("press Fire_Button", "release Fire_Button");
 			play.host.Hit (targets [0]);
 			play.Do ("wait 3");
@@ -39,7 +40,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Every_level_is_won_by_hitting_its_targets_then_lost_on_time ()
+	public void Every_level_is_won_after_a_reset_won_again_when_replayed_and_lost_on_time ()
 	{
 		List<string> faults = new List<string> ();
 		using (Play play = new Play ())
@@ -51,29 +52,35 @@ public class LevelTests
 				play.Do ("click Main_Screen_UI Action_Play", "click Theme_Selection Action_" + theme);
 				for (int N = 1; N <= 30; N++)
 				{
-					string name = theme + " level " + N;
-					play.Do ("click " + select + " Action_Level" + N + suffix);
+					string name = theme + " level " + N, start = "click " + select + " Action_Level" + N + suffix;
+					play.Do (start);
 					MonoBehaviour level = play.host.Playing ();
 					if (level == null)
 					{
 						faults.Add (name + " did not start");
 						continue;
 					}
+					string levels = "click " + level.GetType ().Name + " Action_Levels";
+					play.Do ("press Fire_Button", "release Fire_Button");
+					play.host.Hit (Targets (roots [N - 1].transform) [0]);
+					play.Do ("wait 3", "click " + level.GetType ().Name + " Action_Resetter");
 					Win (play, level, roots [N - 1].transform);
 					int completed;
 					PRIDALIN.PlayerPrefsX.GetInt (key, out completed);
 					if (!Panel (level, "_level_cmpltd").activeSelf || completed != N)
 					{
-						faults.Add (name + " was not won: " + Score_n_timer_Script.counter_prop + " hit, " + play.Do ("show"));
+						faults.Add (name + " was not won after a reset: " + Score_n_timer_Script.counter_prop + " hit, " + play.Do ("show"));
 						PRIDALIN.PlayerPrefsX.SetInt (key, N);
 					}
-					play.Do ("click " + level.GetType ().Name + " Action_Levels", "click " + select + " Action_Level" + N + suffix);
-					if (play.host.Playing () != level)
-						faults.Add (name + " did not start again");
+					play.Do (levels, start);
+					Win (play, level, roots [N - 1].transform);
+					if (!Panel (level, "_level_cmpltd").activeSelf)
+						faults.Add (name + " was not won when played again: " + Score_n_timer_Script.counter_prop + " hit, " + play.Do ("show"));
+					play.Do (levels, start);
 					play.Do ("wait " + (Scene.Level_time + 1));
 					if (!Panel (level, "_level_Failed").activeSelf)
 						faults.Add (name + " was not lost on time: " + play.Do ("show"));
-					play.Do ("click " + level.GetType ().Name + " Action_Levels");
+					play.Do (levels);
 				}
 				play.Do ("click " + select + (theme == "Morning" ? " Action_Back_level_to_home_1" : " Action_Back_level_to_home_2"));
 			}

@@ -14,8 +14,19 @@ public class Scene
 	public const int Array_size = 10;
 
 	// the fields that name one thing twice, where their names don't say so: level script, field = field
+	// (an array's element alone: field[i] = field)
 	static readonly Dictionary<string, string[]> same_object = new Dictionary<string, string[]> {
+		{ "Level16_Game2", new[] { "globe_prop=rotating_globe_script" } },
+		{ "Level22_Game2", new[] { "destroyable[0]=pot_1_script", "destroyable[1]=pot_2_script", "destroyable[2]=lamp_1_script",
+			"destroyable[3]=lamp_2_script", "destroyable[4]=ballon_1_script", "destroyable[5]=ballon_2_script" } },
+		{ "Level23_Game2", new[] { "GT_props=GT_script" } },
+		{ "Level26_Game2", new[] { "Pots=Pot_script" } },
+		{ "Level28_Game2", new[] { "circle_prop_part=globe_1", "circle_prop_part2=globe_2" } },
+		{ "Level29_Game2", new[] { "hang_props=hang_GT_script" } },
 	};
+
+	// the targets that carry a rigidbody of their own (a kite's is read by its level)
+	static readonly HashSet<Type> with_rigidbody = new HashSet<Type> { typeof (Kite_Target) };
 
 	// the panels that a level shows only when they are due
 	static readonly HashSet<string> hidden_at_start = new HashSet<string> { "_level_cmpltd", "_level_Failed", "_pause" };
@@ -167,8 +178,9 @@ public class Scene
 		if (parent == null)
 			parent = owner.transform;
 		List<FieldInfo> fields = new List<FieldInfo> (Fields (owner.GetType ()));
-		// scripts first: a prop that names the same thing as a script takes the script's object
-		fields.Sort ((a, b) => Element (b.FieldType).IsSubclassOf (typeof (MonoBehaviour)).CompareTo (Element (a.FieldType).IsSubclassOf (typeof (MonoBehaviour))));
+		// scripts first: a prop that names the same thing as a script takes the script's object;
+		// the targets that score come before the ones that only stop arrows
+		fields.Sort ((a, b) => Rank (Element (b.FieldType)).CompareTo (Rank (Element (a.FieldType))));
 		foreach (FieldInfo f in fields)
 		{
 			object value = f.GetValue (owner);
@@ -223,12 +235,25 @@ public class Scene
 			script.enabled = false;
 			if (Hears_hits (type) && g.GetComponent<Collider> () == null)
 				g.AddComponent<Collider> ();
+			if (with_rigidbody.Contains (type) && g.GetComponent<Rigidbody> () == null)
+				g.AddComponent<Rigidbody> ();
 			Fill (script, g.transform, depth + 1);
 		}
 		return c;
 	}
 
 	static Type Element (Type type) { return type.IsArray ? type.GetElementType () : type; }
+
+	// 2 a script that adds to the score, 1 another script, 0 the rest
+	static int Rank (Type type)
+	{
+		if (!type.IsSubclassOf (typeof (MonoBehaviour)))
+			return 0;
+		foreach (FieldInfo f in Fields (type))
+			if (f.FieldType == typeof (Score_n_timer_Script))
+				return 2;
+		return 1;
+	}
 
 	// a script that an arrow can strike needs a collider
 	static bool Hears_hits (Type type)
@@ -253,7 +278,7 @@ public class Scene
 			foreach (string pair in pairs)
 			{
 				string[] sides = pair.Split ('=');
-				if (sides [0] == f.Name)
+				if (sides [0] == f.Name || sides [0] == f.Name + "[" + index + "]")
 					partner = sides [1];
 			}
 		foreach (FieldInfo s in Fields (owner.GetType ()))
@@ -262,8 +287,8 @@ public class Scene
 		if (partner == null)
 			return null;
 		object value = owner.GetType ().GetField (partner).GetValue (owner);
-		if (index >= 0)
-			value = value is Array array && index < array.Length ? array.GetValue (index) : null;
+		if (index >= 0 && value is Array array)
+			value = index < array.Length ? array.GetValue (index) : null;
 		return value is Component c ? c.gameObject : value as GameObject;
 	}
 }

@@ -178,9 +178,8 @@ public class Scene
 		if (parent == null)
 			parent = owner.transform;
 		List<FieldInfo> fields = new List<FieldInfo> (Fields (owner.GetType ()));
-		// scripts first: a prop that names the same thing as a script takes the script's object;
-		// the targets that score come before the ones that only stop arrows
-		fields.Sort ((a, b) => Rank (Element (b.FieldType)).CompareTo (Rank (Element (a.FieldType))));
+		// scripts first: a prop that names the same thing as a script takes the script's object
+		fields.Sort ((a, b) => Element (b.FieldType).IsSubclassOf (typeof (MonoBehaviour)).CompareTo (Element (a.FieldType).IsSubclassOf (typeof (MonoBehaviour))));
 		foreach (FieldInfo f in fields)
 		{
 			object value = f.GetValue (owner);
@@ -243,17 +242,6 @@ public class Scene
 	}
 
 	static Type Element (Type type) { return type.IsArray ? type.GetElementType () : type; }
-
-	// 2 a script that adds to the score, 1 another script, 0 the rest
-	static int Rank (Type type)
-	{
-		if (!type.IsSubclassOf (typeof (MonoBehaviour)))
-			return 0;
-		foreach (FieldInfo f in Fields (type))
-			if (f.FieldType == typeof (Score_n_timer_Script))
-				return 2;
-		return 1;
-	}
 
 	// a script that an arrow can strike needs a collider
 	static bool Hears_hits (Type type)

@@ -6,18 +6,29 @@ using Xunit;
 [Collection ("scene")]
 public class LevelTests
 {
-	// the active objects of the level being played that an arrow can strike
+	// the active objects of the level being played that an arrow can strike, the ones that score first
 	static List<GameObject> Targets (Transform root)
 	{
 		List<GameObject> found = new List<GameObject> ();
-		if (!root.gameObject.activeInHierarchy)
-			return found;
-		Collider c = root.GetComponent<Collider> ();
-		if (c != null && c.enabled && root.GetComponent<MonoBehaviour> () != null)
-			found.Add (root.gameObject);
-		for (int i = 0; i < root.childCount; i++)
-			found.AddRange (Targets (root.GetChild (i)));
+		Find_targets (root, found);
+		found.Sort ((a, b) => Scores (b).CompareTo (Scores (a)));
 		return found;
+	}
+
+	static void Find_targets (Transform t, List<GameObject> found)
+	{
+		if (!t.gameObject.activeInHierarchy)
+			return;
+		Collider c = t.GetComponent<Collider> ();
+		if (c != null && c.enabled && t.GetComponent<MonoBehaviour> () != null)
+			found.Add (t.gameObject);
+		for (int i = 0; i < t.childCount; i++)
+			Find_targets (t.GetChild (i), found);
+	}
+
+	static bool Scores (GameObject target)
+	{
+		return target.GetComponent<MonoBehaviour> ().GetType ().GetField ("score_script") != null;
 	}
 
 	static GameObject Panel (MonoBehaviour level, string name)

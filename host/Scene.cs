@@ -45,6 +45,10 @@ public class Scene
 		UIcam.transform.position = new Vector3 (-50, 1, -5);
 		shared [typeof (Camera)] = UIcam;
 
+		// the back key's Update runs before the levels': a level's Escape on its result screen (to its
+		// level select, ID 4) must not reach HardwareBack's level-select Back (home) in the same frame
+		Script<HardwareBack> ("HardwareBack", null);
+
 		all_ref = new GameObject ("All_Refernce_Scripts").AddComponent<ALl_refernce> ();
 		shared [typeof (ALl_refernce)] = all_ref;
 		foreach (FieldInfo f in Fields (typeof (ALl_refernce)))
@@ -83,7 +87,6 @@ public class Scene
 		Script<PRIDALINAndroidNotification> ("PRIDALINAndroidNotification", services);
 		Script<PRIDALINStartAlert> ("PRIDALINStartAlert", services);
 		Script<GameUIGetBtns> ("GameUIGetBtns", null);
-		Script<HardwareBack> ("HardwareBack", null);
 		Script<WebserviceDemo> ("WebserviceDemo", null).MoreBtn = Script<MoreBtnEvent> ("MoreBtn", null).gameObject;
 		LineRendere_script bow_string = Script<LineRendere_script> ("LineRendere_script", null);
 		bow_string.gameObject.AddComponent<LineRenderer> ();

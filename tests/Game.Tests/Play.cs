@@ -18,6 +18,9 @@ public class Play : IDisposable
 
 	public Play () { Start (); }
 
+	// the start run again on a folder that a run has left (or that a test has filled)
+	public Play (string folder) { this.folder = folder; Start (); }
+
 	// the start: build the scene, run the first frame
 	public void Start ()
 	{

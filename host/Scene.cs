@@ -13,8 +13,10 @@ public class Scene
 	// enough elements in each array for every level to be won
 	public const int Array_size = 10;
 
-	// the fields that name one thing twice, where their names don't say so: level script, field = field
+	// the fields that name one thing twice, where their names don't say so: script type, field = field
 	static readonly Dictionary<string, string[]> same_object = new Dictionary<string, string[]> {
+		// the camera that follows the flying arrow
+		{ "MultiTouch", new[] { "BOT_Cam=follow" } },
 	};
 
 	// the panels that a level shows only when they are due
@@ -102,6 +104,9 @@ public class Scene
 		// the scene's own wiring
 		MT.Look_Target.transform.position = new Vector3 (0, 1, 10);
 		MT.perspective_look.transform.position = new Vector3 (0, 1, -4);
+		// touches count only while a level is played, the follow camera is on only while an arrow flies
+		MT.universal_touch_enable_disable = true;
+		MT.BOT_Cam.SetActive (false);
 		MT.UI_button_source.clip = MT.Button_sound;
 		bow_string.Point1 = MT._Bow;
 		bow_string.arrow = MT.Point_Center;

@@ -166,9 +166,11 @@ public class Scene
 			return;
 		if (parent == null)
 			parent = owner.transform;
-		List<FieldInfo> fields = new List<FieldInfo> (Fields (owner.GetType ()));
-		// scripts first: a prop that names the same thing as a script takes the script's object
-		fields.Sort ((a, b) => Element (b.FieldType).IsSubclassOf (typeof (MonoBehaviour)).CompareTo (Element (a.FieldType).IsSubclassOf (typeof (MonoBehaviour))));
+		List<FieldInfo> declared = new List<FieldInfo> (Fields (owner.GetType ()));
+		List<FieldInfo> fields = new List<FieldInfo> (declared);
+		// scripts first: a prop that names the same thing as a script takes the script's object;
+		// the targets that score come before the ones that only stop an arrow
+		fields.Sort ((a, b) => Rank (a) != Rank (b) ? Rank (a).CompareTo (Rank (b)) : declared.IndexOf (a).CompareTo (declared.IndexOf (b)));
 		foreach (FieldInfo f in fields)
 		{
 			object value = f.GetValue (owner);
@@ -223,12 +225,27 @@ public class Scene
 			script.enabled = false;
 			if (Hears_hits (type) && g.GetComponent<Collider> () == null)
 				g.AddComponent<Collider> ();
+			// a kite flies on its own body, which it and its level make kinematic when it is struck
+			if (type == typeof (Kite_Target) && g.GetComponent<Rigidbody> () == null)
+				g.AddComponent<Rigidbody> ();
 			Fill (script, g.transform, depth + 1);
 		}
 		return c;
 	}
 
 	static Type Element (Type type) { return type.IsArray ? type.GetElementType () : type; }
+
+	// 0: a target that scores (it holds the score script), 1: any other script, 2: the rest
+	static int Rank (FieldInfo f)
+	{
+		Type type = Element (f.FieldType);
+		if (!type.IsSubclassOf (typeof (MonoBehaviour)))
+			return 2;
+		foreach (FieldInfo s in Fields (type))
+			if (s.FieldType == typeof (Score_n_timer_Script))
+				return 0;
+		return 1;
+	}
 
 	// a script that an arrow can strike needs a collider
 	static bool Hears_hits (Type type)

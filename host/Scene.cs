@@ -15,6 +15,12 @@ public class Scene
 
 	// the fields that name one thing twice, where their names don't say so: level script, field = field
 	static readonly Dictionary<string, string[]> same_object = new Dictionary<string, string[]> {
+		{ "Level6_Game2", new[] { "pots_prop=pot_script" } },
+		{ "Level7_Game2", new[] { "pots_prop=pot_script", "rope_prop=rope_target_script" } },
+		{ "Level8_Game2", new[] { "globe_props=prop_globe_script" } },
+		{ "Level12_Game2", new[] { "strip_globe_prop=Rotating_strip_globe_script", "ring_globe_prop=rotating_ring_globe_script" } },
+		{ "Level14_Game2", new[] { "lamp_props=lamp_script" } },
+		{ "Level15_Game2", new[] { "hitmark_prop=small_hit_script" } },
 	};
 
 	// the panels that a level shows only when they are due

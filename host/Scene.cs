@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using PRIDALIN.Promotion;
@@ -25,6 +26,12 @@ public class Scene
 		{ "Level26_Game2", new[] { "Pots=Pot_script" } },
 		{ "Level28_Game2", new[] { "circle_prop_part=globe_1", "circle_prop_part2=globe_2" } },
 		{ "Level29_Game2", new[] { "hang_props=hang_GT_script" } },
+		{ "Level6_Game2", new[] { "pots_prop=pot_script" } },
+		{ "Level7_Game2", new[] { "pots_prop=pot_script", "rope_prop=rope_target_script" } },
+		{ "Level8_Game2", new[] { "globe_props=prop_globe_script" } },
+		{ "Level12_Game2", new[] { "strip_globe_prop=Rotating_strip_globe_script", "ring_globe_prop=rotating_ring_globe_script" } },
+		{ "Level14_Game2", new[] { "lamp_props=lamp_script" } },
+		{ "Level15_Game2", new[] { "hitmark_prop=small_hit_script" } },
 	};
 
 	// the targets that carry a rigidbody of their own (a kite's is read by its level)
@@ -185,9 +192,8 @@ public class Scene
 			return;
 		if (parent == null)
 			parent = owner.transform;
-		List<FieldInfo> fields = new List<FieldInfo> (Fields (owner.GetType ()));
 		// scripts first: a prop that names the same thing as a script takes the script's object
-		fields.Sort ((a, b) => Element (b.FieldType).IsSubclassOf (typeof (MonoBehaviour)).CompareTo (Element (a.FieldType).IsSubclassOf (typeof (MonoBehaviour))));
+		IEnumerable<FieldInfo> fields = Fields (owner.GetType ()).OrderBy (f => !Element (f.FieldType).IsSubclassOf (typeof (MonoBehaviour)));
 		foreach (FieldInfo f in fields)
 		{
 			object value = f.GetValue (owner);

@@ -15,6 +15,11 @@ public class Scene
 
 	// the fields that name one thing twice, where their names don't say so: level script, field = field
 	static readonly Dictionary<string, string[]> same_object = new Dictionary<string, string[]> {
+		{ "Level7_Game", new[] { "_1_prop_T=_1_prop_script", "_2_prop_T=_2_prop_script", "_3_prop_pot=_3_prop_script", "_4_prop_pendulam=_4_prop_script" } },
+		{ "Level14_Game", new[] { "_1_kite=_1_kite_target_script", "_2_kite=_2_kite_target_script", "_3_kite=_3_kite_target_script", "_4_kite=_4_kite_target_script" } },
+		{ "Level16_Game", new[] { "_1_Prop_Globe_C=_1_Prop_C_script", "_1_Prop_Globe_T=_1_Prop_T_script", "_1_Prop_Globe_B=_1_Prop_B_script", "_1_Prop_Globe_R=_1_Prop_R_script", "_1_Prop_Globe_L=_1_Prop_L_script", "_2_Prop_Globe_C=_2_Prop_C_script", "_2_Prop_Globe_T=_2_Prop_T_script", "_2_Prop_Globe_B=_2_Prop_B_script", "_2_Prop_Globe_R=_2_Prop_R_script", "_2_Prop_Globe_L=_2_Prop_L_script" } },
+		{ "Level18_Game", new[] { "_1_rope_prop=_1_Rope_hang_script", "_2_rope_prop=_2_Rope_hang_script", "_1_small_hitmark_prop=_1_small_hit_script", "_2_small_hitmark_prop=_2_small_hit_script" } },
+		{ "Level19_Game", new[] { "Lamps[0]=_1_lamp_script", "Lamps[1]=_2_lamp_script", "Lamps[2]=_3_lamp_script", "Lamps[3]=_4_lamp_script", "Lamps[4]=_5_lamp_script", "Lamps[5]=_6_lamp_script", "Lamps[6]=_7_lamp_script", "Lamps[7]=_8_lamp_script" } },
 	};
 
 	// the panels that a level shows only when they are due
@@ -166,9 +171,11 @@ public class Scene
 			return;
 		if (parent == null)
 			parent = owner.transform;
-		List<FieldInfo> fields = new List<FieldInfo> (Fields (owner.GetType ()));
-		// scripts first: a prop that names the same thing as a script takes the script's object
-		fields.Sort ((a, b) => Element (b.FieldType).IsSubclassOf (typeof (MonoBehaviour)).CompareTo (Element (a.FieldType).IsSubclassOf (typeof (MonoBehaviour))));
+		List<FieldInfo> declared = new List<FieldInfo> (Fields (owner.GetType ()));
+		List<FieldInfo> fields = new List<FieldInfo> (declared);
+		// scripts first: a prop that names the same thing as a script takes the script's object;
+		// the targets that score come before the ones that only stop an arrow
+		fields.Sort ((a, b) => a == b ? 0 : Rank (a).CompareTo (Rank (b)) != 0 ? Rank (a).CompareTo (Rank (b)) : declared.IndexOf (a).CompareTo (declared.IndexOf (b)));
 		foreach (FieldInfo f in fields)
 		{
 			object value = f.GetValue (owner);
@@ -223,12 +230,26 @@ public class Scene
 			script.enabled = false;
 			if (Hears_hits (type) && g.GetComponent<Collider> () == null)
 				g.AddComponent<Collider> ();
+			// a kite flies on its own body, which it and its level make kinematic when it is struck
+			if (type == typeof (Kite_Target) && g.GetComponent<Rigidbody> () == null)
+				g.AddComponent<Rigidbody> ();
 			Fill (script, g.transform, depth + 1);
 		}
 		return c;
 	}
 
 	static Type Element (Type type) { return type.IsArray ? type.GetElementType () : type; }
+
+	static int Rank (FieldInfo f)
+	{
+		Type type = Element (f.FieldType);
+		if (!type.IsSubclassOf (typeof (MonoBehaviour)))
+			return 2;
+		foreach (FieldInfo s in Fields (type))
+			if (s.FieldType == typeof (Score_n_timer_Script))
+				return 0;
+		return 1;
+	}
 
 	// a script that an arrow can strike needs a collider
 	static bool Hears_hits (Type type)
@@ -255,6 +276,12 @@ public class Scene
 				string[] sides = pair.Split ('=');
 				if (sides [0] == f.Name)
 					partner = sides [1];
+				// one element of a prop array and a script field: "Lamps[0]=_1_lamp_script"
+				else if (sides [0] == f.Name + "[" + index + "]")
+				{
+					partner = sides [1];
+					index = -1;
+				}
 			}
 		foreach (FieldInfo s in Fields (owner.GetType ()))
 			if (partner == null && Element (s.FieldType).IsSubclassOf (typeof (MonoBehaviour)) && Plain (s.Name) == Plain (f.Name) && s.FieldType.IsArray == f.FieldType.IsArray)

@@ -32,6 +32,11 @@ public class Scene
 		{ "Level12_Game2", new[] { "strip_globe_prop=Rotating_strip_globe_script", "ring_globe_prop=rotating_ring_globe_script" } },
 		{ "Level14_Game2", new[] { "lamp_props=lamp_script" } },
 		{ "Level15_Game2", new[] { "hitmark_prop=small_hit_script" } },
+		{ "Level7_Game", new[] { "_1_prop_T=_1_prop_script", "_2_prop_T=_2_prop_script", "_3_prop_pot=_3_prop_script", "_4_prop_pendulam=_4_prop_script" } },
+		{ "Level14_Game", new[] { "_1_kite=_1_kite_target_script", "_2_kite=_2_kite_target_script", "_3_kite=_3_kite_target_script", "_4_kite=_4_kite_target_script" } },
+		{ "Level16_Game", new[] { "_1_Prop_Globe_C=_1_Prop_C_script", "_1_Prop_Globe_T=_1_Prop_T_script", "_1_Prop_Globe_B=_1_Prop_B_script", "_1_Prop_Globe_R=_1_Prop_R_script", "_1_Prop_Globe_L=_1_Prop_L_script", "_2_Prop_Globe_C=_2_Prop_C_script", "_2_Prop_Globe_T=_2_Prop_T_script", "_2_Prop_Globe_B=_2_Prop_B_script", "_2_Prop_Globe_R=_2_Prop_R_script", "_2_Prop_Globe_L=_2_Prop_L_script" } },
+		{ "Level18_Game", new[] { "_1_rope_prop=_1_Rope_hang_script", "_2_rope_prop=_2_Rope_hang_script", "_1_small_hitmark_prop=_1_small_hit_script", "_2_small_hitmark_prop=_2_small_hit_script" } },
+		{ "Level19_Game", new[] { "Lamps[0]=_1_lamp_script", "Lamps[1]=_2_lamp_script", "Lamps[2]=_3_lamp_script", "Lamps[3]=_4_lamp_script", "Lamps[4]=_5_lamp_script", "Lamps[5]=_6_lamp_script", "Lamps[6]=_7_lamp_script", "Lamps[7]=_8_lamp_script" } },
 	};
 
 	// the targets that carry a rigidbody of their own (a kite's is read by its level)
@@ -282,6 +287,12 @@ public class Scene
 				string[] sides = pair.Split ('=');
 				if (sides [0] == f.Name || sides [0] == f.Name + "[" + index + "]")
 					partner = sides [1];
+				// one element of a prop array and a script field: "Lamps[0]=_1_lamp_script"
+				else if (sides [0] == f.Name + "[" + index + "]")
+				{
+					partner = sides [1];
+					index = -1;
+				}
 			}
 		foreach (FieldInfo s in Fields (owner.GetType ()))
 			if (partner == null && Element (s.FieldType).IsSubclassOf (typeof (MonoBehaviour)) && Plain (s.Name) == Plain (f.Name) && s.FieldType.IsArray == f.FieldType.IsArray)

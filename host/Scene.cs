@@ -15,6 +15,10 @@ public class Scene
 
 	// the fields that name one thing twice, where their names don't say so: level script, field = field
 	static readonly Dictionary<string, string[]> same_object = new Dictionary<string, string[]> {
+		{ "Level20_Game", new[] { "_1_rotate_globe_prop=_1_rotate_gloabe_script", "_2_rotate_globe_prop=_2_rotate_gloabe_script", "_3_rotate_globe_prop=_3_rotate_gloabe_script", "_4_rotate_globe_prop=_4_rotate_gloabe_script" } },
+		{ "Level21_Game", new[] { "kites_prop=_Kite_script", "pots_prop=_pot_script" } },
+		{ "Level22_Game", new[] { "_1_strip_prop=_1_rotate_strip_globe_script", "_4_strip_prop=_4_rotate_strip_globe_script", "_2_ring_prop=_2_rotate_ring_globe_script", "_3_ring_prop=_3_rotate_ring_globe_script" } },
+		{ "Level23_Game", new[] { "Ground_target_prop=Grount_target_scripts" } },
 	};
 
 	// the panels that a level shows only when they are due
@@ -167,8 +171,9 @@ public class Scene
 		if (parent == null)
 			parent = owner.transform;
 		List<FieldInfo> fields = new List<FieldInfo> (Fields (owner.GetType ()));
-		// scripts first: a prop that names the same thing as a script takes the script's object
-		fields.Sort ((a, b) => Element (b.FieldType).IsSubclassOf (typeof (MonoBehaviour)).CompareTo (Element (a.FieldType).IsSubclassOf (typeof (MonoBehaviour))));
+		// scripts first: a prop that names the same thing as a script takes the script's object;
+		// the targets before the stands and strips that only hold an arrow
+		fields.Sort ((a, b) => Rank (a.FieldType).CompareTo (Rank (b.FieldType)));
 		foreach (FieldInfo f in fields)
 		{
 			object value = f.GetValue (owner);
@@ -223,12 +228,24 @@ public class Scene
 			script.enabled = false;
 			if (Hears_hits (type) && g.GetComponent<Collider> () == null)
 				g.AddComponent<Collider> ();
+			// a kite falls when struck: its script makes its body kinematic
+			if (type == typeof (Kite_Target) && g.GetComponent<Rigidbody> () == null)
+				g.AddComponent<Rigidbody> ();
 			Fill (script, g.transform, depth + 1);
 		}
 		return c;
 	}
 
 	static Type Element (Type type) { return type.IsArray ? type.GetElementType () : type; }
+
+	// the scripts that an arrow sticks in without a score
+	static readonly HashSet<Type> holders = new HashSet<Type> { typeof (_Stand_Target), typeof (Rotating_Prop_strip_circle), typeof (Rotating_Target_Ring), typeof (Door_Target), typeof (Frame_Door_Target) };
+
+	static int Rank (Type type)
+	{
+		type = Element (type);
+		return !type.IsSubclassOf (typeof (MonoBehaviour)) ? 2 : holders.Contains (type) ? 1 : 0;
+	}
 
 	// a script that an arrow can strike needs a collider
 	static bool Hears_hits (Type type)

@@ -52,7 +52,7 @@ public class Level24_Game : MonoBehaviour {
         //The second par of timer for example if morning game is active then for morning
         //Game Levels score and time will be taken
         //==========================================
-        Timer_value = all_ref.score_n_time.GameNo_morning_Time[24].Timer_array[0];
+        Timer_value = all_ref.score_n_time.GameNo_morning_Time[23].Timer_array[0];
         intial_pos_cmplt_screen = complete_screen.localPosition;
         all_ref.MultiTouch.universal_touch_enable_disable = false;
 

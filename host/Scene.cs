@@ -37,6 +37,10 @@ public class Scene
 		{ "Level16_Game", new[] { "_1_Prop_Globe_C=_1_Prop_C_script", "_1_Prop_Globe_T=_1_Prop_T_script", "_1_Prop_Globe_B=_1_Prop_B_script", "_1_Prop_Globe_R=_1_Prop_R_script", "_1_Prop_Globe_L=_1_Prop_L_script", "_2_Prop_Globe_C=_2_Prop_C_script", "_2_Prop_Globe_T=_2_Prop_T_script", "_2_Prop_Globe_B=_2_Prop_B_script", "_2_Prop_Globe_R=_2_Prop_R_script", "_2_Prop_Globe_L=_2_Prop_L_script" } },
 		{ "Level18_Game", new[] { "_1_rope_prop=_1_Rope_hang_script", "_2_rope_prop=_2_Rope_hang_script", "_1_small_hitmark_prop=_1_small_hit_script", "_2_small_hitmark_prop=_2_small_hit_script" } },
 		{ "Level19_Game", new[] { "Lamps[0]=_1_lamp_script", "Lamps[1]=_2_lamp_script", "Lamps[2]=_3_lamp_script", "Lamps[3]=_4_lamp_script", "Lamps[4]=_5_lamp_script", "Lamps[5]=_6_lamp_script", "Lamps[6]=_7_lamp_script", "Lamps[7]=_8_lamp_script" } },
+		{ "Level20_Game", new[] { "_1_rotate_globe_prop=_1_rotate_gloabe_script", "_2_rotate_globe_prop=_2_rotate_gloabe_script", "_3_rotate_globe_prop=_3_rotate_gloabe_script", "_4_rotate_globe_prop=_4_rotate_gloabe_script" } },
+		{ "Level21_Game", new[] { "kites_prop=_Kite_script", "pots_prop=_pot_script" } },
+		{ "Level22_Game", new[] { "_1_strip_prop=_1_rotate_strip_globe_script", "_4_strip_prop=_4_rotate_strip_globe_script", "_2_ring_prop=_2_rotate_ring_globe_script", "_3_ring_prop=_3_rotate_ring_globe_script" } },
+		{ "Level23_Game", new[] { "Ground_target_prop=Grount_target_scripts" } },
 	};
 
 	// the targets that carry a rigidbody of their own (a kite's is read by its level)

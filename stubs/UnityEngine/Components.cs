@@ -106,7 +106,6 @@ namespace UnityEngine
 		public Color color = Color.white;
 
 		public void SetColor (string property, Color value) { color = value; }
-		public Color GetColor (string property) { return color; }
 	}
 
 	public class Renderer : Component

@@ -82,7 +82,6 @@ namespace UnityEngine
 		internal bool activeSelfValue = true;
 		internal bool isPrefab;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject () : this ("New Game Object") { }
 
@@ -168,11 +167,8 @@ namespace UnityEngine
 		// Calls the method, public or not, on every script of this object.
 		public void SendMessage (string methodName)
 		{
-			if (!activeInHierarchy)
-				return;
-			foreach (Component c in components.ToArray ())
-				if (c is MonoBehaviour mb && !mb.destroyed)
-					Engine.Call (mb, methodName);
+			if (activeInHierarchy)
+				Engine.Send (this, methodName, null);
 		}
 
 		public static GameObject Find (string name)
@@ -224,7 +220,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isActiveAndEnabled { get { return enabledValue && go.activeInHierarchy; } }
 	}
 
 	public class Coroutine
@@ -249,8 +244,6 @@ namespace UnityEngine
 			Engine.Step (this, co);
 			return co;
 		}
-
-		public void StopAllCoroutines () { coroutines.Clear (); }
 
 		public void Invoke (string methodName, float time) { Engine.invokes.Add (new Engine.Invocation { target = this, method = methodName, due = Time.time + time }); }
 

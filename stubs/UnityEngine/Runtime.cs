@@ -45,7 +45,6 @@ namespace UnityEngine
 
 		public static bool multiTouchEnabled;
 		public static Touch[] touches { get; internal set; } = new Touch[0];
-		public static int touchCount { get { return touches.Length; } }
 
 		public static bool GetKeyUp (KeyCode key) { return Array.IndexOf (keysUp, key) >= 0; }
 		public static bool GetMouseButtonDown (int button) { return button == 0 && mouseDown; }
@@ -98,8 +97,6 @@ namespace UnityEngine
 			int v;
 			return values.TryGetValue (key, out s) && int.TryParse (s, out v) ? v : defaultValue;
 		}
-
-		public static void DeleteAll () { values.Clear (); }
 
 		public static void Save ()
 		{

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable<Transform>
+	public class Transform : Component
 	{
 		internal Transform parentTransform;
 		internal List<Transform> children = new List<Transform> ();
@@ -76,8 +76,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint (Vector3 p) { return position + rotation * Vector3.Scale (lossyScale, p); }
 		public Vector3 TransformPoint (float x, float y, float z) { return TransformPoint (new Vector3 (x, y, z)); }
@@ -116,8 +114,5 @@ namespace UnityEngine
 		}
 
 		public Transform FindChild (string n) { return Find (n); }
-
-		public IEnumerator<Transform> GetEnumerator () { return new List<Transform> (children).GetEnumerator (); }
-		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator () { return GetEnumerator (); }
 	}
 }

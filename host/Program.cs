@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using PRIDALIN.Promotion;
@@ -130,13 +132,41 @@ public class Commands
 		return true;
 	}
 
-	// the level script that is being played, if any
-	public MonoBehaviour Playing ()
+	// the field of ALl_refernce that holds the level script being played, if any
+	FieldInfo Playing_field ()
 	{
 		foreach (FieldInfo f in typeof (ALl_refernce).GetFields ())
 			if (f.Name.EndsWith ("_script") && f.Name.Contains ("_level_") && f.GetValue (scene.all_ref) is MonoBehaviour level && level.enabled)
-				return level;
+				return f;
 		return null;
+	}
+
+	// the level script that is being played, if any
+	public MonoBehaviour Playing ()
+	{
+		return (MonoBehaviour)Playing_field ()?.GetValue (scene.all_ref);
+	}
+
+	// what `hit` takes in the level being played: the active objects under its root that have an
+	// enabled collider and a script of their own, in scene order
+	List<GameObject> Targets ()
+	{
+		List<GameObject> found = new List<GameObject> ();
+		FieldInfo level = Playing_field ();
+		if (level != null)
+			Find_targets (scene.Root_of (level.Name), found);
+		return found;
+	}
+
+	static void Find_targets (Transform t, List<GameObject> found)
+	{
+		if (!t.gameObject.activeInHierarchy)
+			return;
+		Collider c = t.GetComponent<Collider> ();
+		if (c != null && c.enabled && t.GetComponent<MonoBehaviour> () != null)
+			found.Add (t.gameObject);
+		for (int i = 0; i < t.childCount; i++)
+			Find_targets (t.GetChild (i), found);
 	}
 
 	static object Field (MonoBehaviour script, string name)
@@ -152,10 +182,13 @@ public class Commands
 			if (f.GetValue (main) is GameObject screen && screen.activeSelf)
 				screens.Add (f.Name);
 		MonoBehaviour level = Playing ();
-		string playing = "none", panel = "none";
+		string playing = "none", panel = "none", in_level = "";
 		if (level != null)
 		{
+			Vector3 aim = scene.all_ref.MultiTouch.Look_Target.transform.position;
 			playing = level.GetType ().Name + " timer " + ((TextMesh)Field (level, "_Timer")).text;
+			in_level = " | aim " + aim.x.ToString ("0.00", CultureInfo.InvariantCulture) + " " + aim.y.ToString ("0.00", CultureInfo.InvariantCulture)
+				+ " | targets " + string.Join (" ", Targets ().Select (t => t.name));
 			foreach (string p in new[] { "_level_cmpltd", "_level_Failed", "_pause" })
 				if (((GameObject)Field (level, p)).activeSelf)
 					panel = p;
@@ -165,7 +198,7 @@ public class Commands
 		PRIDALIN.PlayerPrefsX.GetInt ("Number_of_level_completed_2", out evening);
 		return "screen " + Main_Screen_UI.ScreenID + " | screens " + string.Join (",", screens) + " | level " + playing
 			+ " | score " + scene.all_ref.score_n_time.score_Ingame.text + " | panel " + panel
-			+ " | unlocked morning " + Math.Min (morning + 1, 30) + " evening " + Math.Min (evening + 1, 30);
+			+ " | unlocked morning " + Math.Min (morning + 1, 30) + " evening " + Math.Min (evening + 1, 30) + in_level;
 	}
 }
 

@@ -173,7 +173,7 @@ public class Scene
 	}
 
 	// a level's objects live under its root, which is active only while the level is played
-	Transform Root_of (string field)
+	public Transform Root_of (string field)
 	{
 		string[] parts = field.Split ('_');
 		if (parts.Length != 4 || parts [2] == "levels" || !int.TryParse (parts [2], out int N))

@@ -1,34 +1,23 @@
+using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 [Collection ("scene")]
 public class LevelTests
 {
-	// the active objects of the level being played that an arrow can strike, the ones that score first
-	static List<GameObject> Targets (Transform root)
+	// the names that `show` lists as targets of the level being played, the ones that score first
+	static List<string> Targets (Play play)
 	{
-		List<GameObject> found = new List<GameObject> ();
-		Find_targets (root, found);
+		string show = play.Do ("show").Trim ();
+		List<string> found = new List<string> (show.Substring (show.IndexOf ("| targets") + 9).Split (' ', StringSplitOptions.RemoveEmptyEntries));
 		found.Sort ((a, b) => Scores (b).CompareTo (Scores (a)));
 		return found;
 	}
 
-	static void Find_targets (Transform t, List<GameObject> found)
+	static bool Scores (string target)
 	{
-		if (!t.gameObject.activeInHierarchy)
-			return;
-		Collider c = t.GetComponent<Collider> ();
-		if (c != null && c.enabled && t.GetComponent<MonoBehaviour> () != null)
-			found.Add (t.gameObject);
-		for (int i = 0; i < t.childCount; i++)
-			Find_targets (t.GetChild (i), found);
-	}
-
-	static bool Scores (GameObject target)
-	{
-		return target.GetComponent<MonoBehaviour> ().GetType ().GetField ("score_script") != null;
+		return GameObject.Find (target).GetComponent<MonoBehaviour> ().GetType ().GetField ("score_script") != null;
 	}
 
 	static GameObject Panel (MonoBehaviour level, string name)
@@ -37,16 +26,14 @@ public class LevelTests
 	}
 
 	// shoots and hits the level's targets until its complete panel shows
-	static void Win (Play play, MonoBehaviour level, Transform root)
+	static void Win (Play play, MonoBehaviour level)
 	{
 		for (int shot = 0; shot < 40 && !Panel (level, "_level_cmpltd").activeSelf; shot++)
 		{
-			List<GameObject> targets = Targets (root);
+			List<string> targets = Targets (play);
 			if (targets.Count == 0)
 				return;
-			play.Do ("press Fire_Button", "release Fire_Button");
-			play.host.Hit (targets [0]);
-			play.Do ("wait 3");
+			play.Do ("press Fire_Button", "release Fire_Button", "hit " + targets [0], "wait 3");
 		}
 	}
 
@@ -59,7 +46,6 @@ public class LevelTests
 			foreach (string theme in new[] { "Morning", "Evening" })
 			{
 				string select = theme + "_Levels", suffix = theme == "Morning" ? "_1" : "_2", key = theme == "Morning" ? "Number_of_level_completed" : "Number_of_level_completed_2";
-				GameObject[] roots = theme == "Morning" ? play.all_ref.morning_levels_select_script.levels_Active_inactive : play.all_ref.evening_levels_select_script.levels_Active_inactive;
 				play.Do ("click Main_Screen_UI Action_Play", "click Theme_Selection Action_" + theme);
 				for (int N = 1; N <= 30; N++)
 				{
@@ -72,10 +58,8 @@ public class LevelTests
 						continue;
 					}
 					string levels = "click " + level.GetType ().Name + " Action_Levels";
-					play.Do ("press Fire_Button", "release Fire_Button");
-					play.host.Hit (Targets (roots [N - 1].transform) [0]);
-					play.Do ("wait 3", "click " + level.GetType ().Name + " Action_Resetter");
-					Win (play, level, roots [N - 1].transform);
+					play.Do ("press Fire_Button", "release Fire_Button", "hit " + Targets (play) [0], "wait 3", "click " + level.GetType ().Name + " Action_Resetter");
+					Win (play, level);
 					int completed;
 					PRIDALIN.PlayerPrefsX.GetInt (key, out completed);
 					if (!Panel (level, "_level_cmpltd").activeSelf || completed != N)
@@ -84,7 +68,7 @@ public class LevelTests
 						PRIDALIN.PlayerPrefsX.SetInt (key, N);
 					}
 					play.Do (levels, start);
-					Win (play, level, roots [N - 1].transform);
+					Win (play, level);
 					if (!Panel (level, "_level_cmpltd").activeSelf)
 						faults.Add (name + " was not won when played again: " + Score_n_timer_Script.counter_prop + " hit, " + play.Do ("show"));
 					play.Do (levels, start);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -21,8 +22,11 @@ public class ShootTests
 			play.Do ("press Angry", "move Angry 100 0", "release Angry");
 			Assert.Equal (start, aim.position);
 			Level_1 (play);
+			string before = play.Do ("show");
 			play.Do ("press Angry", "move Angry 100 0");
 			Assert.InRange (aim.position.x, start.x + 0.1f, MT.xMaxLimit - 0.1f);
+			Assert.Contains ("| aim " + aim.position.x.ToString ("0.00", CultureInfo.InvariantCulture) + " " + aim.position.y.ToString ("0.00", CultureInfo.InvariantCulture) + " |", play.Do ("show"));
+			Assert.Contains ("| aim " + start.x.ToString ("0.00", CultureInfo.InvariantCulture) + " " + start.y.ToString ("0.00", CultureInfo.InvariantCulture) + " |", before);
 			play.Do ("move Angry 3000 3000");
 			Assert.Equal (new Vector3 (MT.xMaxLimit, MT.yMaxLimit, start.z), aim.position);
 			play.Do ("move Angry -6000 -6000", "release Angry");

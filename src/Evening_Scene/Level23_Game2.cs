@@ -213,10 +213,6 @@ public class Level23_Game2:MonoBehaviour {
 
 		levels_completes_once = false;
 		level_fails_once = false;
-		once_1 = false;
-		once_2=false;
-		once_3=false;
-		once_4=false;
 		Invoke("Active",0.5f);
 
 
@@ -235,6 +231,10 @@ public class Level23_Game2:MonoBehaviour {
 			PRIDALIN.Animation2D.StopAndRemoveAllAnimations(door_anime_prop[i]);
 			door_anime_prop[i].localEulerAngles = new Vector3 (0,250,0);
 		}
+		once_1 = false;
+		once_2=false;
+		once_3=false;
+		once_4=false;
 		PRIDALIN.Animation2D.DoAnimate(door_anime_prop[0],new Vector3(0,100,0),PRIDALIN.Animation2D.AnimationMode.LocalEulerAngles,true,UnityEngine.Random.RandomRange(0.0f,1f),
 			curve_1,UnityEngine.Random.RandomRange(1.0f,2f),new Vector3(1,1,1));
 		PRIDALIN.Animation2D.DoAnimate(door_anime_prop[1],new Vector3(0,100,0),PRIDALIN.Animation2D.AnimationMode.LocalEulerAngles,true,UnityEngine.Random.RandomRange(0.0f,1f),

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 [Collection ("scene")]
@@ -43,6 +44,73 @@ public class InGameTests
 		{
 			play.Do ("click Main_Screen_UI Action_Play", "click Theme_Selection Action_Evening", "click Evening_Levels Action_Level1_2");
 			Both_resets_reach (play, "Level1_Game2", "GT_scripts[0]");
+		}
+	}
+
+	// a run whose PlayerPrefs have every level unlocked
+	static Play Unlocked ()
+	{
+		string folder = Path.Combine (Path.GetTempPath (), "bow-tests-" + System.Guid.NewGuid ().ToString ("N"));
+		Directory.CreateDirectory (folder);
+		File.WriteAllText (Path.Combine (folder, "PlayerPrefs.txt"), "Number_of_level_completed\t29\nNumber_of_level_completed_2\t29\n");
+		return new Play (folder);
+	}
+
+	[Fact]
+	public void A_reset_clears_the_shot_arrows_and_brings_back_doors_and_hitmarks_that_work_again ()
+	{
+		using (Play play = Unlocked ())
+		{
+			// the arrows stuck in the ground go, one arrow is left on the bow
+			play.Do ("click Main_Screen_UI Action_Play", "click Theme_Selection Action_Morning");
+			for (int N = 2; N <= 7; N++)
+			{
+				play.Do ("click Morning_Levels Action_Level" + N + "_1");
+				Shoot (play, "All_ENV", "All_ENV");
+				play.Do ("click Level" + N + "_Game Action_Resetter", "wait 0.5");
+				Assert.Equal (new[] { play.all_ref.MultiTouch.Arrow }, GameObject.FindGameObjectsWithTag ("Arrow"));
+				play.Do ("click Level" + N + "_Game Action_Levels");
+			}
+			play.Do ("click Morning_Levels Action_Back_level_to_home_1", "click Main_Screen_UI Action_Play", "click Theme_Selection Action_Evening");
+
+			// a knocked hitmark opens its door; after a reset the door is shut and the hitmark opens it again
+			play.Do ("click Evening_Levels Action_Level15_2");
+			Transform door = Level15_Game2.InstanceLevel2_15.Door_prop [0];
+			Shoot (play, "small_hit_script[0]");
+			Assert.InRange (door.localEulerAngles.y, 119f, 121f);
+			play.Do ("click Level15_Game2 Action_Resetter", "wait 3");
+			Assert.Equal (0f, door.localEulerAngles.y);
+			Shoot (play, "small_hit_script[0]");
+			Assert.InRange (door.localEulerAngles.y, 119f, 121f);
+			play.Do ("click Level15_Game2 Action_Levels");
+
+			// a knocked target stops its door swinging (level 23) or itself jumping (level 27), after a reset too
+			play.Do ("click Evening_Levels Action_Level23_2");
+			door = Level23_Game2.InstanceLevel2_23.door_anime_prop [0];
+			Shoot (play, "GT_script[0]");
+			play.Do ("click Level23_Game2 Action_Resetter", "wait 1");
+			Shoot (play, "GT_script[0]");
+			Assert.Equal (270f, door.localEulerAngles.y, 0.01f);
+			play.Do ("wait 0.5");
+			Assert.Equal (270f, door.localEulerAngles.y, 0.01f);
+			play.Do ("click Level23_Game2 Action_Levels", "click Evening_Levels Action_Level27_2");
+			Shoot (play, "GT_red_script");
+			play.Do ("click Level27_Game2 Action_Resetter", "wait 1");
+			Shoot (play, "GT_red_script");
+			Assert.DoesNotContain ("red\n", play.Do ("wait 4").Replace ("\r", ""));
+			play.Do ("click Level27_Game2 Action_Levels");
+
+			// a struck hitmark stops swinging, after a reset too
+			play.Do ("click Evening_Levels Action_Level30_2");
+			Transform hitmark = Level30_Game2.InstanceLevel2_30.hitmark_1_prop [4];
+			for (int round = 0; round < 2; round++)
+			{
+				play.Do ("wait 0.5", "press Fire_Button", "release Fire_Button", "hit hitmark_1_script[4]");
+				Vector3 struck = hitmark.localEulerAngles;
+				play.Do ("wait 0.1");
+				Assert.Equal (struck, hitmark.localEulerAngles);
+				play.Do ("wait 3", "click Level30_Game2 Action_Resetter");
+			}
 		}
 	}
 

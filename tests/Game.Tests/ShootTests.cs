@@ -64,12 +64,22 @@ public class ShootTests
 	}
 
 	[Fact]
-	public void An_arrow_that_misses_shows_missed_and_stays_in_the_ground ()
+	public void The_texts_come_back_to_their_places_and_an_arrow_that_misses_shows_missed_and_stays_in_the_ground ()
 	{
 		using (Play play = new Play ())
 		{
+			// the texts ride on a parent away from the world's origin
+			Transform texts = new GameObject ("texts").transform, praise = GameObject.Find ("X_Praise_the_LORD").transform;
+			texts.position = new Vector3 (3, 2, 1);
+			GameObject.Find ("X_missed").transform.parent = texts;
+			praise.parent = texts;
 			MultiTouch MT = Level_1 (play);
-			play.Do ("press Fire_Button", "release Fire_Button");
+			Vector3 praised = praise.position;
+			play.Do ("press Fire_Button", "release Fire_Button", "hit prop1_script", "wait 0.5");
+			Assert.NotEqual (praised, praise.position);
+			play.Do ("wait 1");
+			Assert.Equal (praised, praise.position);
+			play.Do ("wait 1.5", "press Fire_Button", "release Fire_Button");
 			GameObject arrow = MT.Arrow;
 			Transform missed = GameObject.Find ("X_missed").transform;
 			Vector3 at = missed.position;
@@ -81,7 +91,7 @@ public class ShootTests
 			Assert.Same (GameObject.Find ("All_ENV").transform, arrow.transform.parent);
 			Assert.True (arrow.GetComponent<Rigidbody> ().isKinematic);
 			Assert.NotSame (arrow, MT.Arrow);
-			Assert.Contains ("score 0", play.Do ("show"));
+			Assert.Contains ("score 100", play.Do ("show"));
 		}
 	}
 }

@@ -108,7 +108,7 @@ public class Hanging_Target : MonoBehaviour {
 	IEnumerator come_and_go(){
 		yield return new WaitForSeconds (1f);
 		Animation2D.StopAndRemoveAllAnimations (praise_the_lord.transform);
-		praise_the_lord.transform.position = inital_pos_text_praise_the_lord;
+		praise_the_lord.transform.localPosition = inital_pos_text_praise_the_lord;
 	}
 
 	IEnumerator delayed_animation(){

@@ -269,6 +269,7 @@ public class Level30_Game2 : MonoBehaviour {
 			hitmark_2_prop[i].localPosition = initial_2_hitmark_pos[i];
 			hitmark_2_prop[i].localEulerAngles = initial_2_hitmark_euler[i];
 		}
+		System.Array.Clear(once, 0, once.Length);
 		Animation2D.DoAnimate(hitmark_1_prop[0], new Vector3(0f, 0f, 0f), Animation2D.AnimationMode.LocalEulerAngles, true, Random.Range(0f, 1f), Curve_1_1, Random.Range(1.5f, 2f), new Vector3(1, 1, 1));
 		Animation2D.DoAnimate(hitmark_1_prop[1], new Vector3(0f, 0f, 90), Animation2D.AnimationMode.LocalEulerAngles, true, Random.Range(0f, 1f), Curve_1_2, Random.Range(1.5f, 2f), new Vector3(1, 1, 1));
 		Animation2D.DoAnimate(hitmark_1_prop[2], new Vector3(0f, 0f, 90), Animation2D.AnimationMode.LocalEulerAngles, true, Random.Range(0f, 1f), Curve_1_3, Random.Range(1.5f, 2f), new Vector3(1, 1, 1));

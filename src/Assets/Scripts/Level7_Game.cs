@@ -266,7 +266,7 @@ public class Level7_Game : MonoBehaviour
 	void DestroyAllObjects()
 	{ 
 		gameObjects = GameObject.FindGameObjectsWithTag("Arrow"); 
-		for(var i = 0 ; i < gameObjects.Length - 1 ; i ++) 
+		for(var i = 0 ; i < gameObjects.Length ; i ++) 
 			Destroy(gameObjects[i]); 
 		
 		int j = _3_prop_pot.transform.childCount;

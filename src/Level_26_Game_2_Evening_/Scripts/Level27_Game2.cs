@@ -316,10 +316,6 @@ public class Level27_Game2 : MonoBehaviour
 		if(all_ref.main_screen_script.soundON)
 			all_ref.MultiTouch.UI_button_source.Play();
 		
-
-		once_1 = false;
-		once_2 = false;
-		
 		// DEstroy all Objects
 		DestroyAllObjects();
 
@@ -360,6 +356,9 @@ public class Level27_Game2 : MonoBehaviour
 
 		GT_blue.localPosition = initial_pos_blue;
 		GT_blue.localEulerAngles = initial_euler_blue;
+
+		once_1 = false;
+		once_2 = false;
 
 			GT_red_script.enabled = true;
 

@@ -266,9 +266,6 @@ public class Level15_Game2 : MonoBehaviour {
 
 		level_fails_once = false;
 
-		once_1 = false;
-		once_2 = false;
-
 		all_ref.MultiTouch.universal_touch_enable_disable = false;
 
 		Invoke("Active", 0.5f);
@@ -291,6 +288,9 @@ public class Level15_Game2 : MonoBehaviour {
 			GT_prop[i].localPosition = initial_pos_GT[i];
 			GT_prop[i].localEulerAngles = initial_euler_GT[i];
 		}
+
+		once_1 = false;
+		once_2 = false;
 		
 		
 	}

@@ -183,7 +183,7 @@ public class Level3_Game : MonoBehaviour {
 	public void DestroyAllObjects() {
 		
 		gameObjects = GameObject.FindGameObjectsWithTag("Arrow");
-		for (var i = 0; i < gameObjects.Length  -1 ; i ++) 
+		for (var i = 0; i < gameObjects.Length ; i ++) 
 		{ Destroy(gameObjects[i]);}
 		MT.Instant_arrow();
 	}

@@ -194,8 +194,9 @@ public class Level4_Game : MonoBehaviour {
 	public void DestroyAllObjects() {
 		
 		gameObjects = GameObject.FindGameObjectsWithTag("Arrow");
-		for (var i = 0; i < gameObjects.Length  -1 ; i ++) 
-		{Destroy(gameObjects[i]);MT.Instant_arrow();}
+		for (var i = 0; i < gameObjects.Length ; i ++) 
+		{Destroy(gameObjects[i]);}
+		MT.Instant_arrow();
 	}
 	
 	

@@ -227,11 +227,11 @@ public class Level6_Game : MonoBehaviour
     {
         gameObjects = GameObject.FindGameObjectsWithTag("Arrow");
 
-        for (int i = 0; i < gameObjects.Length - 1; i++)
+        for (int i = 0; i < gameObjects.Length; i++)
         {
             Destroy(gameObjects[i]);
-            MT.Instant_arrow();
         }
+        MT.Instant_arrow();
         int childCount = pot_redleft.transform.childCount;
         for (int i = childCount - 1; i >= 0; i--)
         {

@@ -26,6 +26,6 @@ public class Arrow_Pattyu : MonoBehaviour {
 	{
 
 		Animation2D.StopAndRemoveAllAnimations(missed.transform);
-		missed.transform.position = initial_pos_missed;
+		missed.transform.localPosition = initial_pos_missed;
 	}
 }

@@ -129,7 +129,7 @@ public class Small_Hitmark_Target : MonoBehaviour {
 		yield return new WaitForSeconds(1);
 		
 		Animation2D.StopAndRemoveAllAnimations(praise_the_lord.transform);
-		praise_the_lord.transform.position = inital_pos_text_praise_the_lord;
+		praise_the_lord.transform.localPosition = inital_pos_text_praise_the_lord;
 	}
 	
 	IEnumerator delayed_animation()

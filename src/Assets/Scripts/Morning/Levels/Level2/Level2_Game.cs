@@ -216,7 +216,7 @@ public class Level2_Game : MonoBehaviour
     public void DestroyAllObjects()
     {
         gameObjects = GameObject.FindGameObjectsWithTag("Arrow");
-        for (int i = 0; i < gameObjects.Length - 1; i++)
+        for (int i = 0; i < gameObjects.Length; i++)
         {
             Destroy(gameObjects[i]);
         }

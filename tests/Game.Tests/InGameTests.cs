@@ -47,19 +47,19 @@ public class InGameTests
 		}
 	}
 
-	// a run whose PlayerPrefs have every level unlocked
-	static Play Unlocked ()
+	// a run that starts on PlayerPrefs a run has left
+	static Play With_prefs (string prefs)
 	{
 		string folder = Path.Combine (Path.GetTempPath (), "bow-tests-" + System.Guid.NewGuid ().ToString ("N"));
 		Directory.CreateDirectory (folder);
-		File.WriteAllText (Path.Combine (folder, "PlayerPrefs.txt"), "Number_of_level_completed\t29\nNumber_of_level_completed_2\t29\n");
+		File.WriteAllText (Path.Combine (folder, "PlayerPrefs.txt"), prefs);
 		return new Play (folder);
 	}
 
 	[Fact]
 	public void A_reset_clears_the_shot_arrows_and_brings_back_doors_and_hitmarks_that_work_again ()
 	{
-		using (Play play = Unlocked ())
+		using (Play play = With_prefs ("Number_of_level_completed\t29\nNumber_of_level_completed_2\t29\n"))
 		{
 			// the arrows stuck in the ground go, one arrow is left on the bow
 			play.Do ("click Main_Screen_UI Action_Play", "click Theme_Selection Action_Morning");
@@ -169,10 +169,7 @@ public class InGameTests
 	[Fact]
 	public void The_score_grows_by_each_targets_points_and_outlives_the_run ()
 	{
-		string folder = Path.Combine (Path.GetTempPath (), "bow-tests-" + System.Guid.NewGuid ().ToString ("N"));
-		Directory.CreateDirectory (folder);
-		File.WriteAllText (Path.Combine (folder, "PlayerPrefs.txt"), "Number_of_level_completed\t2\nFinal_Score\t1000\n");
-		using (Play play = new Play (folder))
+		using (Play play = With_prefs ("Number_of_level_completed\t2\nFinal_Score\t1000\n"))
 		{
 			play.Do ("click Main_Screen_UI Action_Play", "click Theme_Selection Action_Morning", "click Morning_Levels Action_Level3_1");
 			Shoot (play, "prop1_script_Left");
@@ -180,7 +177,7 @@ public class InGameTests
 			Shoot (play, "prop4_script_Center");
 			Assert.Contains ("score 1400 |", play.Do ("show"));
 			play.Do ("quit");
-			using (Play again = new Play (folder))
+			using (Play again = new Play (play.folder))
 				Assert.Contains ("score 1400 |", again.Do ("show"));
 		}
 	}

@@ -62,7 +62,7 @@ public class Scene
 		PRIDALIN.InputX.enabled = true;
 		Main_Screen_UI.ScreenID = 0;
 		Score_n_timer_Script.counter_prop = 0;
-		ALl_refernce.LevelNumMurtu = 0;
+		ALl_refernce.LevelNum = 0;
 		Scene scene = new Scene ();
 		scene.Load ();
 		return scene;

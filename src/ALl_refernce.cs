@@ -3,8 +3,7 @@ using UnityEngine;
 public class ALl_refernce : MonoBehaviour {
 
 	public MultiTouch MultiTouch;
-	public static int LevelNumMurtu;
-	public static int LevelNumTeltanor { get { return LevelNumMurtu; } set { LevelNumMurtu = value; } }
+	public static int LevelNum;
 
 	public Main_Screen_UI main_screen_script;
 	public Shop_Screen Shop_script;
@@ -92,7 +91,7 @@ public class ALl_refernce : MonoBehaviour {
 	}
 	void switchcasemethod() {
 
-		switch (LevelNumMurtu) 
+		switch (LevelNum) 
 		{
 		case 1:
 			morning_level_1_script.Reset_level_1 ();

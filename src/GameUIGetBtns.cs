@@ -37,7 +37,7 @@ public class GameUIGetBtns : MonoBehaviour {
 	public void Action_Home()
 	{
 
-		switch(ALl_refernce.LevelNumTeltanor)
+		switch(ALl_refernce.LevelNum)
 		{
 			case 1:
 				Level1_Game.InstanceLevel1_1.Action_Home ();
@@ -286,7 +286,7 @@ public class GameUIGetBtns : MonoBehaviour {
 	public void Action_Levels()
 	{
 
-		switch(ALl_refernce.LevelNumTeltanor)
+		switch(ALl_refernce.LevelNum)
 		{
 			case 1:
 				Level1_Game.InstanceLevel1_1.Action_Levels ();
@@ -536,7 +536,7 @@ public class GameUIGetBtns : MonoBehaviour {
 	public void Action_Next()
 	{
 
-		switch(ALl_refernce.LevelNumTeltanor)
+		switch(ALl_refernce.LevelNum)
 		{
 			case 1:
 				Level1_Game.InstanceLevel1_1.Action_Next ();
@@ -786,7 +786,7 @@ public class GameUIGetBtns : MonoBehaviour {
 	public void Action_Resume()
 	{
 
-		switch(ALl_refernce.LevelNumTeltanor)
+		switch(ALl_refernce.LevelNum)
 		{
 			case 1:
 				Level1_Game.InstanceLevel1_1.Action_Resume ();
@@ -1037,7 +1037,7 @@ public class GameUIGetBtns : MonoBehaviour {
 	public void Action_Pause_IN_Game()
 	{
 	
-		switch(ALl_refernce.LevelNumTeltanor)
+		switch(ALl_refernce.LevelNum)
 		{
 			case 1:
 				Level1_Game.InstanceLevel1_1.Action_Pause_IN_Game ();
@@ -1288,7 +1288,7 @@ public class GameUIGetBtns : MonoBehaviour {
 	public void  Action_Resetter()
 	{
 		
-		switch(ALl_refernce.LevelNumTeltanor)
+		switch(ALl_refernce.LevelNum)
 		{
 			case 1:
 				Level1_Game.InstanceLevel1_1.Reset_level_1 ();

@@ -99,7 +99,7 @@ public class Level10_Game : MonoBehaviour
 
 	private void OnEnable()
 	{
-		ALl_refernce.LevelNumMurtu = 10;
+		ALl_refernce.LevelNum = 10;
 		this._1_ballon_script.enabled = true;
 		this._2_ballon_script.enabled = true;
 		this._3_ballon_script.enabled = true;

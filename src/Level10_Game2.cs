@@ -37,7 +37,7 @@ public class Level10_Game2 : MonoBehaviour {
 
 	void OnEnable()
 	{
-		ALl_refernce.LevelNumTeltanor = 40;
+		ALl_refernce.LevelNum = 40;
 		for (int i = 0; i < Ballon_scripts.Length; i++)
 		{
 			Ballon_props[i].SetActive(true);

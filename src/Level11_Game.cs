@@ -53,7 +53,7 @@ public class Level11_Game : MonoBehaviour
 	
 	void OnEnable () {
 		
-		ALl_refernce.LevelNumTeltanor = 11 ;
+		ALl_refernce.LevelNum = 11 ;
 		
 		_1_Lantern_script.enabled = true ;
 		_2_Lantern_script.enabled = true ;

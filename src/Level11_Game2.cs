@@ -41,7 +41,7 @@ public class Level11_Game2 : MonoBehaviour {
 
     void OnEnable () 
 	{
-        ALl_refernce.LevelNumTeltanor = 41;
+        ALl_refernce.LevelNum = 41;
         for (int i = 0; i < GT_script.Length; i++)
         {
             GT_script[i].enabled = true;

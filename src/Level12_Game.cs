@@ -46,7 +46,7 @@ public class Level12_Game : MonoBehaviour
 	
 	void OnEnable () {
 		
-		ALl_refernce.LevelNumTeltanor = 12 ;
+		ALl_refernce.LevelNum = 12 ;
 		
 		_1_prop_script .enabled = true  ;
 		_2_prop_script .enabled = true  ;

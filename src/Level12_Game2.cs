@@ -43,7 +43,7 @@ public class Level12_Game2 : MonoBehaviour {
 
     void OnEnable () 
 	{
-        ALl_refernce.LevelNumTeltanor = 42;
+        ALl_refernce.LevelNum = 42;
         for (int i = 0; i < Rotating_strip_circle_script.Length; i++)
         {
             Rotating_strip_circle_script[i].enabled = true;

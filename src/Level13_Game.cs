@@ -55,7 +55,7 @@ public class Level13_Game : MonoBehaviour
     }
     private void OnEnable()
     {
-        ALl_refernce.LevelNumTeltanor = 13;     
+        ALl_refernce.LevelNum = 13;     
         _1_GT_script.enabled = true; _2_GT_script.enabled = true; _Ring_script.enabled = true; _L_globe_script.enabled = true; _R_globe_script.enabled = true; _T_globe_script.enabled = true; _B_globe_script.enabled = true;
 
         initial_pos_GT_1 = _1_GT_prop.localPosition;

@@ -35,7 +35,7 @@ public class Level13_Game2 : MonoBehaviour {
 	}
 	void OnEnable()
 	{
-		ALl_refernce.LevelNumTeltanor = 43;
+		ALl_refernce.LevelNum = 43;
 
 		for (int i = 0; i < kite_script.Length; i++) {
 			

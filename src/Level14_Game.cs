@@ -66,7 +66,7 @@ public class Level14_Game : MonoBehaviour
     {
 
         // ----------------------------------------------------- Level 14 section ----------------------------------------------------------
-        ALl_refernce.LevelNumMurtu = 14;
+        ALl_refernce.LevelNum = 14;
         PRIDALIN.Animation2D.CacheAnimation2D(100);
 
         initial_pos_1_kite = _1_kite.localPosition;

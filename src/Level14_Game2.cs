@@ -45,7 +45,7 @@ public class Level14_Game2 : MonoBehaviour {
 
 	void OnEnable () 
 	{
-		ALl_refernce.LevelNumTeltanor = 44;
+		ALl_refernce.LevelNum = 44;
 
 		for(int i = 0; i < lamp_script.Length; i++)
 		{	

@@ -57,7 +57,7 @@ public class Level15_Game : MonoBehaviour
 	}
 	void OnEnable()
 	{	
-		ALl_refernce.LevelNumTeltanor = 15;
+		ALl_refernce.LevelNum = 15;
 		_1_Door_Frame_Script.enabled = true;
 		_1_Door_Script.enabled = true;
 		_2_Door_Frame_Script.enabled = true;

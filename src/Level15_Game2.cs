@@ -60,7 +60,7 @@ public class Level15_Game2 : MonoBehaviour {
 
 	void OnEnable () 
 	{
-		ALl_refernce.LevelNumTeltanor = 45;
+		ALl_refernce.LevelNum = 45;
 		
 		for(int i = 0; i < door_script.Length; i++)
 		{	

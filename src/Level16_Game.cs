@@ -39,7 +39,7 @@ public class Level16_Game : MonoBehaviour
 	
     void OnEnable()
     { 
-        ALl_refernce.LevelNumTeltanor =16;
+        ALl_refernce.LevelNum =16;
         _1_prop_strip_circle_script.enabled = true;
         _2_prop_astrip_circle_script.enabled = true;
         _1_Prop_C_script.enabled = true;

@@ -56,7 +56,7 @@ public class Level16_Game2 : MonoBehaviour
 
    void OnEnable()
    {
-      ALl_refernce.LevelNumTeltanor = 46;
+      ALl_refernce.LevelNum = 46;
       for (int i = 0; i < rotating_circle_script.Length; i++)
       {
          rotating_circle_script[i].enabled = true;

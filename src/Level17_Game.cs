@@ -77,7 +77,7 @@ public class Level17_Game : MonoBehaviour
     void OnEnable()
     {
 
-        ALl_refernce.LevelNumMurtu = 17;
+        ALl_refernce.LevelNum = 17;
 
         _1_GT_Script.enabled = true;
         _2_GT_Script.enabled = true;

@@ -56,7 +56,7 @@ public class Level17_Game2 : MonoBehaviour
 
    void OnEnable()
    {
-      ALl_refernce.LevelNumTeltanor = 47;
+      ALl_refernce.LevelNum = 47;
       for (int i = 0; i < GT_script.Length; i++)
       {
          GT_script[i].enabled = true;

@@ -36,7 +36,7 @@ public class Level18_Game : MonoBehaviour
 	}
 	void OnEnable()
 	{
-		ALl_refernce.LevelNumTeltanor=18;
+		ALl_refernce.LevelNum=18;
 		Animation2D.CacheAnimation2D(20);
 		_1_Ballon_script.enabled=true;
 		_2_Ballon_script.enabled=true;

@@ -45,7 +45,7 @@ public class Level18_Game2 : MonoBehaviour {
 	}
 	void OnEnable()
 	{
-		ALl_refernce.LevelNumMurtu = 48;
+		ALl_refernce.LevelNum = 48;
 		for(int i=0; i<pot_script.Length; i++)
 		{
 			pot_script[i].enabled = true;

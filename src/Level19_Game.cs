@@ -37,7 +37,7 @@ public class Level19_Game : MonoBehaviour
 
   void OnEnable()
   {
-    ALl_refernce.LevelNumTeltanor = 19;
+    ALl_refernce.LevelNum = 19;
 
     _1_lamp_script.enabled = true;
     _2_lamp_script.enabled = true;

@@ -50,7 +50,7 @@ public class Level19_Game2 : MonoBehaviour {
 	}
 	void OnEnable()
 	{
-		ALl_refernce.LevelNumMurtu = 49;
+		ALl_refernce.LevelNum = 49;
 		for(int i=0; i<kite_script.Length; i++)
 		{
 			kite_script[i].enabled = true;

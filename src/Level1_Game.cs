@@ -54,7 +54,7 @@ public class Level1_Game : MonoBehaviour {
 
 	void OnEnable()
 	{
-		ALl_refernce.LevelNumTeltanor = 1;
+		ALl_refernce.LevelNum = 1;
 		_intial_pos_prop1 = _prop1.localPosition;
 		_intial_pos_prop2 = _prop2.localPosition;
 		_intial_pos_prop3 = _prop3.localPosition;

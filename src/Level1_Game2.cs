@@ -43,7 +43,7 @@ public class Level1_Game2 : MonoBehaviour {
 	
 	void OnEnable()
 	{
-		ALl_refernce.LevelNumMurtu = 31;
+		ALl_refernce.LevelNum = 31;
 		for(int i = 0;i<GT_scripts.Length;i++)
 		{
 			GT_scripts[i].enabled = true;

@@ -75,7 +75,7 @@ public class Level20_Game : MonoBehaviour {
 	
 	void OnEnable()
 	{
-		ALl_refernce.LevelNumTeltanor = 20;
+		ALl_refernce.LevelNum = 20;
 
 		_1_rotate_circle_script.enabled = true;
 		_2_rotate_circle_script.enabled = true;

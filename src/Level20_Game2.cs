@@ -64,7 +64,7 @@ public class Level20_Game2 : MonoBehaviour
     public bool level_fails_once;
     void OnEnable()
     {
-        ALl_refernce.LevelNumTeltanor = 50;
+        ALl_refernce.LevelNum = 50;
         for (int i = 0; i < rope_hang_script.Length; i++)
         {
             rope_hang_script[i].enabled = true;

@@ -41,7 +41,7 @@ public class Level21_Game : MonoBehaviour
 
 	void OnEnable()
 	{
-		ALl_refernce.LevelNumTeltanor = 21;
+		ALl_refernce.LevelNum = 21;
 
 		for (int aa = 0; aa < _pot_script.Length; aa++) 
 		{

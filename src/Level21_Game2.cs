@@ -32,7 +32,7 @@ public class Level21_Game2 : MonoBehaviour
 	
 	void OnEnable ()
 	{
-		ALl_refernce.LevelNumTeltanor = 51;
+		ALl_refernce.LevelNum = 51;
 		
 		for (int i = 0; i < small_script.Length; i++) {
 			small_script [i].enabled = true;

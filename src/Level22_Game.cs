@@ -65,7 +65,7 @@ public class Level22_Game : MonoBehaviour {
 	
 	void OnEnable()
 	{	
-		ALl_refernce.LevelNumTeltanor = 22;
+		ALl_refernce.LevelNum = 22;
 		_1_pot_script.enabled = true;
 		_2_pot_script.enabled = true;
 		_1_rotate_circle_strip_script.enabled = true;

@@ -38,7 +38,7 @@ public class Level22_Game2 : MonoBehaviour
 	
 	void OnEnable ()
 	{ 
-		ALl_refernce.LevelNumTeltanor = 52;
+		ALl_refernce.LevelNum = 52;
 		GT_1_Script.enabled = true;
 		GT_2_Script.enabled = true;
 		pot_1_script.enabled = true;

@@ -44,7 +44,7 @@ public class Level23_Game : MonoBehaviour
 
     void OnEnable()
     {
-        ALl_refernce.LevelNumMurtu = 23;
+        ALl_refernce.LevelNum = 23;
         for (int i = 0; i < Grount_target_scripts.Length; ++i)
         {
             Grount_target_scripts[i].enabled = true;

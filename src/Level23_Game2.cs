@@ -50,7 +50,7 @@ public class Level23_Game2:MonoBehaviour {
 	}
 
 	void OnEnable () {
-		ALl_refernce.LevelNumTeltanor = 53;
+		ALl_refernce.LevelNum = 53;
 		PRIDALIN.Animation2D.StopAndRemoveAllAnimations(door_anime_prop[0]);
 		PRIDALIN.Animation2D.StopAndRemoveAllAnimations(door_anime_prop[1]);
 		PRIDALIN.Animation2D.StopAndRemoveAllAnimations(door_anime_prop[2]);

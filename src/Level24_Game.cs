@@ -42,7 +42,7 @@ public class Level24_Game : MonoBehaviour {
 
 
     void OnEnable() {
-        ALl_refernce.LevelNumMurtu = 24;
+        ALl_refernce.LevelNum = 24;
         for (int i = 0; i < pots_script.Length; i++) {
             pots_script[i].enabled = true;
             lamps_script[i].enabled = true;

@@ -44,7 +44,7 @@ public class Level24_Game2 : MonoBehaviour {
 	}
 	void OnEnable () {
 
-		ALl_refernce.LevelNumTeltanor = 54;
+		ALl_refernce.LevelNum = 54;
 
 		hang_1_script.enabled = true;
 		hang_2_script.enabled = true;

@@ -60,7 +60,7 @@ public class Level25_Game : MonoBehaviour
     }
     void OnEnable()
     {
-        ALl_refernce.LevelNumTeltanor = 25;
+        ALl_refernce.LevelNum = 25;
         for (int i = 0; i < doors_script.Length; i++)
         {
             doors_script[i].enabled = true;

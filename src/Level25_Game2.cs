@@ -34,7 +34,7 @@ public class Level25_Game2 : MonoBehaviour {
 		InstanceLevel2_25 = this;
 	}
 	void OnEnable () {
-		ALl_refernce.LevelNumTeltanor =55;
+		ALl_refernce.LevelNum =55;
 		for(int i=0;i<lamp_script.Length;i++)
 		{
 			lamp_script [i].enabled = true;

@@ -55,7 +55,7 @@ public class Level26_Game : MonoBehaviour
 	}
 	void OnEnable()
 	{
-		ALl_refernce.LevelNumMurtu = 26;
+		ALl_refernce.LevelNum = 26;
 		
 		for(int q =0;q< ballon_script.Length;q++)
 		{

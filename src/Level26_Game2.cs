@@ -74,7 +74,7 @@ public class Level26_Game2 : MonoBehaviour
 	
 	void OnEnable()
 	{
-		ALl_refernce.LevelNumTeltanor = 56;
+		ALl_refernce.LevelNum = 56;
 		
 		for( int i = 0; i < Pot_script.Length; i++)
 		{

@@ -44,7 +44,7 @@ public class Level27_Game : MonoBehaviour
 	}
 	void OnEnable()
 	{
-		ALl_refernce.LevelNumMurtu = 27;
+		ALl_refernce.LevelNum = 27;
 		
 		for(int q =0;q< small_targets_scripts.Length;q++)
 		{

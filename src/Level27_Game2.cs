@@ -73,7 +73,7 @@ public class Level27_Game2 : MonoBehaviour
 	
 	void OnEnable()
 	{
-		ALl_refernce.LevelNumTeltanor = 57;
+		ALl_refernce.LevelNum = 57;
 		
 			GT_red_script.enabled = true;
 

@@ -46,7 +46,7 @@ public class Level28_Game : MonoBehaviour {
 
 	void OnEnable()
 	{
-		ALl_refernce.LevelNumTeltanor = 28;
+		ALl_refernce.LevelNum = 28;
 		for(int i = 0; i < GT_script.Length; i++)
 		{
 			GT_script [i].enabled = true;

@@ -104,7 +104,7 @@ public class Level28_Game2 : MonoBehaviour
 
     void OnEnable()
     {
-        ALl_refernce.LevelNumMurtu = 58;
+        ALl_refernce.LevelNum = 58;
 
         ring_1_script.enabled = true;
         ring_2_script.enabled = true;

@@ -55,7 +55,7 @@ public class Level29_Game : MonoBehaviour {
 
 	void OnEnable()
 	{
-		ALl_refernce.LevelNumTeltanor = 29;
+		ALl_refernce.LevelNum = 29;
 		for (int i = 0; i < Lamp_script.Length; i++)
 		{
 			Lamp_script [i].enabled = true;

@@ -38,7 +38,7 @@ public class Level29_Game2 : MonoBehaviour {
 
 	void OnEnable(){
 
-		ALl_refernce.LevelNumTeltanor = 59;
+		ALl_refernce.LevelNum = 59;
 
 		for(int i = 0; i < hang_GT_script.Length; i++)
 		{

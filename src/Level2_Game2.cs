@@ -32,7 +32,7 @@ public class Level2_Game2 : MonoBehaviour {
 
 	void OnEnable(){
 
-		ALl_refernce.LevelNumTeltanor = 32;
+		ALl_refernce.LevelNum = 32;
 		for(int i = 0; i < GT_scripts.Length; i++)
 		{
 			GT_scripts[i].enabled = true;

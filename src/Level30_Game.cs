@@ -54,7 +54,7 @@ public class Level30_Game : MonoBehaviour
 
     void OnEnable()
     {
-        ALl_refernce.LevelNumTeltanor = 30;
+        ALl_refernce.LevelNum = 30;
         for (int i = 0; i < Pot_scripts.Length; i++)
         {
             Pot_scripts[i].enabled = true;

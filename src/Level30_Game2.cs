@@ -62,7 +62,7 @@ public class Level30_Game2 : MonoBehaviour {
 	}
 	void OnEnable()
 	{
-		ALl_refernce.LevelNumMurtu = 60;
+		ALl_refernce.LevelNum = 60;
 		for (int i = 0; i < hitmark_1_script.Length; i++)
 		{
 			hitmark_1_script[i].enabled = true;

@@ -43,7 +43,7 @@ public class Level3_Game : MonoBehaviour {
 	//-----------------------------------
 	void OnEnable(){
 		
-		ALl_refernce.LevelNumTeltanor=3;
+		ALl_refernce.LevelNum=3;
 		
 		_initial_position_prop_left = Prop_Left.localPosition;
 		_initial_position_prop_right=Prop_Right.localPosition;

@@ -49,7 +49,7 @@ public class Level3_Game2 : MonoBehaviour
     }
     void OnEnable()
     {
-        ALl_refernce.LevelNumTeltanor = 33;
+        ALl_refernce.LevelNum = 33;
         for (int i = 0; i < GT_scripts.Length; i++)
         {
             GT_scripts[i].enabled = true;

@@ -45,7 +45,7 @@ public class Level4_Game : MonoBehaviour {
 	//-----------------------------------
 	void OnEnable(){
 		
-		ALl_refernce.LevelNumTeltanor=4;
+		ALl_refernce.LevelNum=4;
 		
 		_intial_pos_prop1_left = _prop1_left.localPosition;
 		_intial_pos_prop2_right=_prop2_right.localPosition;

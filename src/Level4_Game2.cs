@@ -58,7 +58,7 @@ public class Level4_Game2 : MonoBehaviour
     }
     void OnEnable()
     {
-        ALl_refernce.LevelNumTeltanor = 34;
+        ALl_refernce.LevelNum = 34;
         GT_script.enabled = true;
         Hang_1_script.enabled = true;
         Hang_2_script.enabled = true;

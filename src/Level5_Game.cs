@@ -56,7 +56,7 @@ public class Level5_Game : MonoBehaviour
 	} 
     void OnEnable()
     { 
-		ALl_refernce.LevelNumTeltanor = 5;
+		ALl_refernce.LevelNum = 5;
 	
         _intial_pos_pot_left = pot_left.transform.localPosition;
         _intial_pos_pot_right = pot_right.transform.localPosition;

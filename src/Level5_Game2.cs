@@ -41,7 +41,7 @@ public class Level5_Game2 : MonoBehaviour
 
     void OnEnable()
     {
-        ALl_refernce.LevelNumTeltanor = 35;
+        ALl_refernce.LevelNum = 35;
         for (int i = 0; i < GT_script.Length; i++)
         {
             GT_script[i].enabled = true;

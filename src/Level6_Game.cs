@@ -53,7 +53,7 @@ public class Level6_Game : MonoBehaviour
 	} 
     void OnEnable()
     {
-		ALl_refernce.LevelNumTeltanor = 6;
+		ALl_refernce.LevelNum = 6;
         initial_pos_pot_red_left = pot_redleft.transform.localPosition;
         initial_pos_pot_blue_left = pot_blueleft.transform.localPosition;
         initial_pos_pot_red_right = pot_redright.transform.localPosition;

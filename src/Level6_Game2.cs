@@ -42,7 +42,7 @@ public class Level6_Game2 : MonoBehaviour
     void OnEnable()
     {
 
-        ALl_refernce.LevelNumTeltanor = 36;
+        ALl_refernce.LevelNum = 36;
         for (int i = 0; i < pot_script.Length; i++)
         {
             pot_script[i].enabled = true;

@@ -64,7 +64,7 @@ public class Level7_Game : MonoBehaviour
 	void OnEnable()
 	{
 		
-		ALl_refernce.LevelNumMurtu = 7;
+		ALl_refernce.LevelNum = 7;
 		
 		initial_pos_1_prop = _1_prop_T.localPosition;
 		initial_pos_2_prop = _2_prop_T.localPosition;

@@ -50,7 +50,7 @@ public class Level7_Game2 : MonoBehaviour
 	/// </summary>
 	void OnEnable()
 	{
-		ALl_refernce.LevelNumTeltanor = 37;
+		ALl_refernce.LevelNum = 37;
 		for (int y = 0; y < pot_script.Length; y++)
 		{
 			pot_script[y].enabled = true;

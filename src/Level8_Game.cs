@@ -59,7 +59,7 @@ public class Level8_Game : MonoBehaviour
 	void OnEnable()
 	{
 		
-		ALl_refernce.LevelNumMurtu = 8;
+		ALl_refernce.LevelNum = 8;
 		
 		_1_prop_script.enabled = true;
 		_2_prop_script.enabled = true;

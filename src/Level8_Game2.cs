@@ -51,7 +51,7 @@ public class Level8_Game2 : MonoBehaviour
 	/// </summary>
 	void OnEnable()
 	{
-		ALl_refernce.LevelNumTeltanor = 38;
+		ALl_refernce.LevelNum = 38;
 		for (int y = 0; y < prop_circle_script.Length; y++)
 		{
 			prop_circle_script[y].enabled = true;

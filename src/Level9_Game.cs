@@ -55,7 +55,7 @@ public class Level9_Game : MonoBehaviour {
 	
 	void OnEnable()
 	{
-		ALl_refernce.LevelNumTeltanor = 9;
+		ALl_refernce.LevelNum = 9;
 		_1_Ballon_script.enabled = true;
 		_2_Ballon_script.enabled = true;
 		_1_prop_script.enabled = true;

@@ -45,7 +45,7 @@ public class Level9_Game2 : MonoBehaviour
 
     void OnEnable()
     {
-        ALl_refernce.LevelNumMurtu = 39;
+        ALl_refernce.LevelNum = 39;
         for (int i = 0; i < Small_hit_script.Length; i++)
         {
             Small_hit_script[i].enabled = true;

@@ -12,8 +12,8 @@ public class InGameTests
 			play.Do ("press Fire_Button", "release Fire_Button", "hit " + target, "wait 3");
 	}
 
-	// Reset through the level's own button (ALl_refernce.OnOKClicked, by LevelNumMurtu) and through
-	// GameUIGetBtns (by LevelNumTeltanor): both reach the level being played, whichever name it set
+	// Reset through the level's own button (ALl_refernce.OnOKClicked) and through
+	// GameUIGetBtns: both reach the level being played, by ALl_refernce.LevelNum
 	static void Both_resets_reach (Play play, string level, string target)
 	{
 		foreach (string reset in new[] { "click " + level + " Action_Resetter", "click GameUIGetBtns Action_Resetter" })
@@ -28,7 +28,7 @@ public class InGameTests
 	}
 
 	[Fact]
-	public void Reset_reaches_a_level_that_sets_LevelNumTeltanor ()
+	public void Reset_reaches_the_morning_level_being_played ()
 	{
 		using (Play play = new Play ())
 		{
@@ -38,7 +38,7 @@ public class InGameTests
 	}
 
 	[Fact]
-	public void Reset_reaches_a_level_that_sets_LevelNumMurtu ()
+	public void Reset_reaches_the_evening_level_being_played ()
 	{
 		using (Play play = new Play ())
 		{

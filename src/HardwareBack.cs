@@ -9,10 +9,10 @@ public class HardwareBack : MonoBehaviour {
 		if(!InputX.enabled)
 			return;
 		
-		Android_Headache_Back();
+		Android_Back_KeyPress();
 	} 
 	
-	void Android_Headache_Back()
+	void Android_Back_KeyPress()
 	{
 		if(PRIDALIN.InputX.GetKeyUp(KeyCode.Escape))
 		{

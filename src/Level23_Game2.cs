@@ -112,9 +112,9 @@ public class Level23_Game2:MonoBehaviour {
 		// timer display and level fails
 		if (!pause_bool) {
 			Timer_value -= Time.deltaTime;
-			string sumakhrya = Timer_value.ToString ("f2");
-			_Timer.text =sumakhrya;
-			_Timer_Shdw.text =sumakhrya;
+			string timer_string = Timer_value.ToString ("f2");
+			_Timer.text =timer_string;
+			_Timer_Shdw.text =timer_string;
 		}
 
 

@@ -265,7 +265,7 @@ public class Level26_Game2 : MonoBehaviour
 		// destroy all rotating objects
 		Animation2D.StopAndRemoveAllAnimations(door_);
 		
-		// Puting rotority to prozition
+		// Puting door to position
 		door_.localPosition = intial_door_pos;
 		
 		// Rotating objects
@@ -397,7 +397,7 @@ public class Level26_Game2 : MonoBehaviour
 		// Destroy current Level_1
 		Destroy(all_ref.evening_levels_select_script.Level_1);
 
-		// UNload unused Achatse
+		// UNload unused Assets
 		Resources.UnloadUnusedAssets();
 		
 		// Enable Main_Screen UI script
@@ -439,7 +439,7 @@ public class Level26_Game2 : MonoBehaviour
 		Destroy(all_ref.evening_levels_select_script.Level_1);
 
 		
-		// UNload unused Achatse
+		// UNload unused Assets
 		Resources.UnloadUnusedAssets();
 		
 		
@@ -462,7 +462,7 @@ public class Level26_Game2 : MonoBehaviour
 		Destroy(all_ref.evening_levels_select_script.Level_1);
 		
 		
-		// UNload unused Achatse
+		// UNload unused Assets
 		Resources.UnloadUnusedAssets();
 
 		pause_bool = false;
@@ -552,7 +552,7 @@ public class Level26_Game2 : MonoBehaviour
 		// destroy all rotating objects
 		Animation2D.StopAndRemoveAllAnimations(door_);
 
-		// Puting rotority to prozition
+		// Puting door to position
 		door_.localPosition = intial_door_pos;
 		
 		// Reset current levels button in levels menu

@@ -417,7 +417,7 @@ public class Level27_Game2 : MonoBehaviour
 		// Destroy current Level_1
 		Destroy(all_ref.evening_levels_select_script.Level_1);
 
-		// UNload unused Achatse
+		// UNload unused Assets
 		Resources.UnloadUnusedAssets();
 		
 		// Enable Main_Screen UI script
@@ -459,7 +459,7 @@ public class Level27_Game2 : MonoBehaviour
 		Destroy(all_ref.evening_levels_select_script.Level_1);
 
 		
-		// UNload unused Achatse
+		// UNload unused Assets
 		Resources.UnloadUnusedAssets();
 		
 		
@@ -482,7 +482,7 @@ public class Level27_Game2 : MonoBehaviour
 		Destroy(all_ref.evening_levels_select_script.Level_1);
 		
 		
-		// UNload unused Achatse
+		// UNload unused Assets
 		Resources.UnloadUnusedAssets();
 
 		pause_bool = false;

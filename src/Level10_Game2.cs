@@ -54,9 +54,9 @@ public class Level10_Game2 : MonoBehaviour {
 		if(pause_bool == false)
 		{
 			Timer_value -= Time.deltaTime;
-			string minutes = ((float)Timer_value).ToString("f2");
-			_Timer.text = minutes;
-			_Timer_Shdw.text = minutes;
+			string timer_string = Timer_value.ToString("f2");
+			_Timer.text = timer_string;
+			_Timer_Shdw.text = timer_string;
 		}
 		
 		if ((Score_n_timer_Script.counter_prop == 6)&&(levels_completes_once == false))

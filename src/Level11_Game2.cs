@@ -62,9 +62,9 @@ public class Level11_Game2 : MonoBehaviour {
         if (!pause_bool)
         {
             Timer_value -= Time.deltaTime;
-            string intT1 = Timer_value.ToString("f2");
-            _Timer.text = intT1;
-            _Timer_Shdw.text = intT1;
+            string timer_string = Timer_value.ToString("f2");
+            _Timer.text = timer_string;
+            _Timer_Shdw.text = timer_string;
         }
 
         if (Score_n_timer_Script.counter_prop == 6 && !levels_completes_once)

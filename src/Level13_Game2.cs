@@ -256,9 +256,9 @@ public class Level13_Game2 : MonoBehaviour {
 	private void DestroyAllObjects()
 	{   
 		GameObject[] arrows = GameObject.FindGameObjectsWithTag("Arrow");
-		foreach(GameObject gameObject in arrows)
+		foreach(GameObject arrow in arrows)
 		{
-			Destroy(gameObject);
+			Destroy(arrow);
 		}
 
 		MT.Instant_arrow ();

@@ -215,9 +215,9 @@ public class Level16_Game : MonoBehaviour
     public void DestroyAllObjects()
     {
         GameObject[] gameObjects = GameObject.FindGameObjectsWithTag("Arrow");
-        foreach (var gameObject in gameObjects)
+        foreach (var arrow in gameObjects)
         {
-            Destroy(gameObject);
+            Destroy(arrow);
         }
         int noOfChild_1 = _1_Prop_Globe_C.transform.childCount;
         for (int i = noOfChild_1 - 1; i >= 0; i--)

@@ -105,9 +105,9 @@ public class Level19_Game2 : MonoBehaviour {
 		if(!pause_bool)
 		{
 			Timer_value = Timer_value - Time.deltaTime;
-			string fillamount_n_refills =  Timer_value.ToString("f2");
-			_Timer.text = fillamount_n_refills;
-			_Timer_Shdw.text = fillamount_n_refills;
+			string timer_string =  Timer_value.ToString("f2");
+			_Timer.text = timer_string;
+			_Timer_Shdw.text = timer_string;
 		}
 		if(Score_n_timer_Script.counter_prop == 6 && !levels_completes_once)
 		{

@@ -237,9 +237,9 @@ public class Level1_Game2 : MonoBehaviour {
 	public void DestroyAllObjects()
 	{
 		GameObject[] gameObjects = GameObject.FindGameObjectsWithTag("Arrow");
-        foreach (GameObject gameObject in gameObjects)
+        foreach (GameObject arrow in gameObjects)
 		{
-            GameObject.Destroy(gameObject);
+            GameObject.Destroy(arrow);
 		}
 		MT.Instant_arrow();
 	}

@@ -98,10 +98,10 @@ public class Level21_Game : MonoBehaviour
 		if(!pause_bool)
 		{
 			Timer_value -= Time.deltaTime;
-			string TextIsInitialised = Timer_value.ToString("f2");
+			string timer_string = Timer_value.ToString("f2");
 
-			_Timer.text = TextIsInitialised;
-			_Timer_Shdw.text = TextIsInitialised;
+			_Timer.text = timer_string;
+			_Timer_Shdw.text = timer_string;
 		}
 		if(Score_n_timer_Script.counter_prop == 12 && !levels_completes_once)
 		{

@@ -226,9 +226,9 @@ public class Level25_Game : MonoBehaviour
     void DestroyAllObjects()
     {
         GameObject[] allObjects = GameObject.FindGameObjectsWithTag("Arrow");
-        foreach (GameObject gameObject in allObjects)
+        foreach (GameObject arrow in allObjects)
         {
-            Destroy(gameObject);
+            Destroy(arrow);
         }
         MT.Instant_arrow();
     }

@@ -151,9 +151,9 @@ public class Level30_Game2 : MonoBehaviour {
 		if(! pause_bool )
 		{
 			Timer_value -= Time.deltaTime;
-			string Timer_random = Timer_value.ToString("f2");
-			_Timer.text = Timer_random;
-			_Timer_Shdw.text = Timer_random;
+			string timer_string = Timer_value.ToString("f2");
+			_Timer.text = timer_string;
+			_Timer_Shdw.text = timer_string;
 		}
 		if(Score_n_timer_Script.counter_prop == 10 && !levels_completes_once)
 		{

@@ -189,9 +189,9 @@ public class Level3_Game2 : MonoBehaviour
     void DestroyAllObjects()
     {
         GameObject[] gameObjects = GameObject.FindGameObjectsWithTag("Arrow");
-        foreach (GameObject gameObject in gameObjects)
+        foreach (GameObject arrow in gameObjects)
         {
-            Destroy(gameObject);
+            Destroy(arrow);
         }
         MT.Instant_arrow();
     }

@@ -208,9 +208,9 @@ public class Level4_Game2 : MonoBehaviour
     void DestroyAllObjects()
     {
         GameObject[] gameObjects = GameObject.FindGameObjectsWithTag("Arrow");
-        foreach (GameObject gameObject in gameObjects)
+        foreach (GameObject arrow in gameObjects)
         {
-            Destroy(gameObject);
+            Destroy(arrow);
         }
         MT.Instant_arrow();
     }

@@ -62,9 +62,9 @@ public class Level6_Game2 : MonoBehaviour
         {
             Timer_value -= Time.deltaTime;
 
-            string CurrencyName = Timer_value.ToString("f2");
-            _Timer.text = CurrencyName;
-            _Timer_Shdw.text = CurrencyName;
+            string timer_string = Timer_value.ToString("f2");
+            _Timer.text = timer_string;
+            _Timer_Shdw.text = timer_string;
         }
 
         if ( Score_n_timer_Script.counter_prop == 6 && levels_completes_once == false)

@@ -185,9 +185,9 @@ public class Level7_Game2 : MonoBehaviour
 	{
 		GameObject[] arrows = GameObject.FindGameObjectsWithTag("Arrow");
 
-		foreach (GameObject gameObject in arrows)
+		foreach (GameObject arrow in arrows)
 		{
-			UnityEngine.Object.Destroy(gameObject);
+			UnityEngine.Object.Destroy(arrow);
 		}
 		int childC0 = pots_prop[0].transform.childCount;
 		for (int j = childC0 - 1; j >= 0; j--)

@@ -185,9 +185,9 @@ public class Level8_Game2 : MonoBehaviour
 	{
 		GameObject[] gameObjects = GameObject.FindGameObjectsWithTag("Arrow");
 
-		foreach (GameObject gameObject in gameObjects)
+		foreach (GameObject arrow in gameObjects)
 		{
-			Object.Destroy(gameObject);
+			Object.Destroy(arrow);
 		}
 		int childC0 = prop_globe_script[0].transform.childCount;
 		for (int j = childC0 - 1; j >= 0; j--)

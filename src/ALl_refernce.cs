@@ -81,7 +81,7 @@ public class ALl_refernce : MonoBehaviour {
 	public void OnOKClicked()
 	{
 
-		switchcasemethod();
+		Reset_current_level();
 		PRIDALIN.InputX.enabled = true;
 
 	}
@@ -89,7 +89,7 @@ public class ALl_refernce : MonoBehaviour {
 	{
 		PRIDALIN.InputX.enabled = true;
 	}
-	void switchcasemethod() {
+	void Reset_current_level() {
 
 		switch (LevelNum) 
 		{

@@ -3,7 +3,7 @@ using PRIDALIN;
 
 public class Ballon_Target : MonoBehaviour
 {
-    GameObject MyTrans;
+    GameObject MyObj;
     public Score_n_timer_Script score_script;
     public ALl_refernce all_ref; 
 
@@ -18,7 +18,7 @@ public class Ballon_Target : MonoBehaviour
     void OnEnable()
     {
        
-        MyTrans = gameObject;
+        MyObj = gameObject;
         all_ref = GameObject.Find("All_Refernce_Scripts").GetComponent<ALl_refernce>();
         particl_system_active = Ballon_Blast.gameObject;
         hell_art_number = GameObject.Find("Hell_art_number").GetComponent<TextMesh>();
@@ -44,7 +44,7 @@ public class Ballon_Target : MonoBehaviour
             col.rigidbody.isKinematic = true;
             all_ref.MultiTouch.Arrow.GetComponent<Collider>().enabled = false;
             col.collider.enabled = false;
-            col.transform.parent = MyTrans.transform;
+            col.transform.parent = MyObj.transform;
 
             Ballon_Blast.Stop();
             Ballon_Blast.transform.position = col.transform.position;
@@ -60,7 +60,7 @@ public class Ballon_Target : MonoBehaviour
             score_script.Addition_score(200);
             Score_n_timer_Script.counter_prop++;
             Invoke("Close_stop", 1f);
-            MyTrans.SetActive(false);
+            MyObj.SetActive(false);
         }
     }
     void Number_hell_art_cortn()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using PRIDALIN;
 public class Lamp_Target : MonoBehaviour {
-	GameObject MyTrans;
+	GameObject MyObj;
 	public GameObject particl_system_active;
 	public ParticleSystem Lantern_Blast;
 	public Score_n_timer_Script score_script;
@@ -14,7 +14,7 @@ public class Lamp_Target : MonoBehaviour {
 	public PRIDALINAnimationCurve number_curve_scale;
 
 	void OnEnable(){
-		MyTrans = gameObject;
+		MyObj = gameObject;
 		Animation2D.CacheAnimation2D (100);
 		all_ref = GameObject.Find ("All_Refernce_Scripts").GetComponent<ALl_refernce> ();
 
@@ -42,7 +42,7 @@ public class Lamp_Target : MonoBehaviour {
 			col.rigidbody.isKinematic = true;
 
 
-			col.transform.parent = MyTrans.transform;
+			col.transform.parent = MyObj.transform;
 
 			Lantern_Blast.Stop ();
 			Lantern_Blast.transform.position = col.transform.position;
@@ -60,7 +60,7 @@ public class Lamp_Target : MonoBehaviour {
 			Score_n_timer_Script.counter_prop++;
 
 			Invoke ("Close_stop", 1f);
-			MyTrans.SetActive (false);
+			MyObj.SetActive (false);
 		}
 	}
 

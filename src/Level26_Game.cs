@@ -240,33 +240,33 @@ public class Level26_Game : MonoBehaviour
 		{
 			Destroy(findArrows);
 		}
-		int templl1 = ballon_prop[0].transform.childCount;
-    	for (int h = templl1 - 1; h >= 0; h--)
+		int childCount1 = ballon_prop[0].transform.childCount;
+    	for (int h = childCount1 - 1; h >= 0; h--)
          {
              Destroy(ballon_prop[0].transform.GetChild(h).gameObject);
          }
-		int templl2 = ballon_prop[1].transform.childCount;
-    	for (int h = templl2 - 1; h >= 0; h--)
+		int childCount2 = ballon_prop[1].transform.childCount;
+    	for (int h = childCount2 - 1; h >= 0; h--)
          {
              Destroy(ballon_prop[1].transform.GetChild(h).gameObject);
          }
-		int templl3 = ballon_prop[2].transform.childCount;
-    	for (int h = templl3 - 1; h >= 0; h--)
+		int childCount3 = ballon_prop[2].transform.childCount;
+    	for (int h = childCount3 - 1; h >= 0; h--)
          {
              Destroy(ballon_prop[2].transform.GetChild(h).gameObject);
          }
-		int templl4 = ballon_prop[3].transform.childCount;
-    	for (int h = templl4 - 1; h >= 0; h--)
+		int childCount4 = ballon_prop[3].transform.childCount;
+    	for (int h = childCount4 - 1; h >= 0; h--)
          {
              Destroy(ballon_prop[3].transform.GetChild(h).gameObject);
          }
-		int templl7 = rotate_globe_1.transform.childCount;
-    	for (int h = templl7 - 1; h >= 0; h--)
+		int childCount7 = rotate_globe_1.transform.childCount;
+    	for (int h = childCount7 - 1; h >= 0; h--)
          {
              Destroy(rotate_globe_1.transform.GetChild(h).gameObject);
          }
-		int templl8 = rotate_globe_2.transform.childCount;
-    	for (int h = templl8 - 1; h >= 0; h--)
+		int childCount8 = rotate_globe_2.transform.childCount;
+    	for (int h = childCount8 - 1; h >= 0; h--)
          {
              Destroy(rotate_globe_2.transform.GetChild(h).gameObject);
          }

@@ -2,7 +2,7 @@ using UnityEngine;
 using PRIDALIN;
 
 public class Pot_Target : MonoBehaviour {
-	GameObject MyTrans;
+	GameObject MyObj;
 	public GameObject particl_system_active;
 	public ParticleSystem pot_blast;
 	public Score_n_timer_Script score_script;
@@ -15,7 +15,7 @@ public class Pot_Target : MonoBehaviour {
 	public PRIDALINAnimationCurve number_curve_scale;
 
 	void OnEnable(){
-		MyTrans = gameObject;
+		MyObj = gameObject;
 		all_ref = GameObject.Find ("All_Refernce_Scripts").GetComponent<ALl_refernce> ();
 
 		particl_system_active = pot_blast.gameObject;
@@ -41,10 +41,10 @@ public class Pot_Target : MonoBehaviour {
 			col.collider.enabled = false;
 			col.rigidbody.isKinematic = true;
 
-			col.transform.parent = MyTrans.transform;
+			col.transform.parent = MyObj.transform;
 
 			pot_blast.Stop ();
-			pot_blast.transform.position = new Vector3 (MyTrans.transform.position.x, MyTrans.transform.position.y + 0.25f, MyTrans.transform.position.z);
+			pot_blast.transform.position = new Vector3 (MyObj.transform.position.x, MyObj.transform.position.y + 0.25f, MyObj.transform.position.z);
 			particl_system_active.SetActive (true);
 			pot_blast.Play ();
 
@@ -58,7 +58,7 @@ public class Pot_Target : MonoBehaviour {
             score_script.Addition_score (200);
             Score_n_timer_Script.counter_prop++;
             Invoke ("Close_stop", 1f);
-			MyTrans.SetActive (false);
+			MyObj.SetActive (false);
 		}
 	}
 

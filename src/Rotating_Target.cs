@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class Rotating_Target : MonoBehaviour {
 
-	GameObject MyTrans;								
+	GameObject MyObj;								
 	public ParticleSystem pot_blast;
 	public ALl_refernce all_ref;
 	
 	void OnEnable()
 	{
-		MyTrans = gameObject;
+		MyObj = gameObject;
 
 		all_ref = GameObject.Find ("All_Refernce_Scripts").GetComponent<ALl_refernce>();
 	}
@@ -22,9 +22,9 @@ public class Rotating_Target : MonoBehaviour {
 			col.rigidbody.isKinematic = true;
 			all_ref.MultiTouch.Arrow.GetComponent<Collider>().enabled = false;
 			col.collider.enabled = false;
-			col.transform.parent = MyTrans.transform;
+			col.transform.parent = MyObj.transform;
 			Invoke("Close_stop", 0.5f);
-			MyTrans.SetActive(false);
+			MyObj.SetActive(false);
 		}		
 	}
 	

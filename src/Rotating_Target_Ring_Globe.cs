@@ -3,7 +3,7 @@ using PRIDALIN;
  
 public class Rotating_Target_Ring_Globe : MonoBehaviour {
 
-	GameObject MyTrans;								
+	GameObject MyObj;								
 	public GameObject particl_system_active;
 	public ParticleSystem Ring_Globe;
 	public Score_n_timer_Script score_script;
@@ -18,7 +18,7 @@ public class Rotating_Target_Ring_Globe : MonoBehaviour {
 	
 	void OnEnable()
 	{
-		MyTrans = gameObject;	
+		MyObj = gameObject;	
 		all_ref = GameObject.Find ("All_Refernce_Scripts").GetComponent<ALl_refernce>();
 		particl_system_active = Ring_Globe.gameObject;
 		
@@ -52,7 +52,7 @@ public class Rotating_Target_Ring_Globe : MonoBehaviour {
 			all_ref.MultiTouch.Arrow.GetComponent<Collider>().enabled = false;
 			col.collider.enabled = false;
 			col.rigidbody.isKinematic = true;
-			col.transform.parent = MyTrans.transform;
+			col.transform.parent = MyObj.transform;
 			Ring_Globe.Stop();
 			Ring_Globe.transform.position = col.transform.position;			
 			particl_system_active.SetActive(true);
@@ -68,7 +68,7 @@ public class Rotating_Target_Ring_Globe : MonoBehaviour {
 			score_script.Addition_score(500);
 			Score_n_timer_Script.counter_prop++;
 			Invoke("Close_stop",1.0f);	
-			MyTrans.SetActive(false);			
+			MyObj.SetActive(false);			
 		}
 	}
 	

@@ -3,7 +3,7 @@ using PRIDALIN;
 
 public class Rotating_prop_strips_globe : MonoBehaviour {
 
-	GameObject MyTrans;								
+	GameObject MyObj;								
 	public GameObject particl_system_active;
 	public ParticleSystem Ring_Globe;
 	public Score_n_timer_Script score_script;
@@ -16,8 +16,8 @@ public class Rotating_prop_strips_globe : MonoBehaviour {
 	
 	void OnEnable()
 	{
-		MyTrans = gameObject;
-		MyTrans.GetComponent<Collider>().enabled = true;
+		MyObj = gameObject;
+		MyObj.GetComponent<Collider>().enabled = true;
 		
 		all_ref = GameObject.Find ("All_Refernce_Scripts").GetComponent<ALl_refernce>();
 		particl_system_active = Ring_Globe.gameObject;
@@ -53,7 +53,7 @@ public class Rotating_prop_strips_globe : MonoBehaviour {
 			all_ref.MultiTouch.Arrow.GetComponent<Collider>().enabled = false;
 			col.collider.enabled = false;
 			col.rigidbody.isKinematic = true;
-			col.transform.parent = MyTrans.transform;
+			col.transform.parent = MyObj.transform;
 			Ring_Globe.Stop();
 			Ring_Globe.transform.position = col.transform.position;			
 			particl_system_active.SetActive(true);
@@ -67,9 +67,9 @@ public class Rotating_prop_strips_globe : MonoBehaviour {
 			}
 			score_script.Addition_score(500);
 			Score_n_timer_Script.counter_prop++;
-			MyTrans.GetComponent<Collider>().enabled = false;
+			MyObj.GetComponent<Collider>().enabled = false;
 			Invoke("Close_stop",1.0f);	
-			MyTrans.SetActive(false);			
+			MyObj.SetActive(false);			
 		}
 	}
 	

@@ -62,7 +62,7 @@ public class Evening_Levels : MonoBehaviour {
 		terminator_comparator_2 = N - 1;
 
 		Destroy (Level_1);
-		Level_1 = Instantiate (Level_prefab) as GameObject;
+		Level_1 = Instantiate (Level_prefab);
 		Level_1.SetActive (true);
 
 		levels_Active_inactive [N - 1].SetActive (true);

@@ -236,7 +236,6 @@ public class Level10_Game : MonoBehaviour
 		this.levels_btn.SetActive(true);
 		this.next_btn.SetActive(true);
 		Animation2D.DoAnimate(this.complete_screen, new Vector3(0f, 0f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0f, this.curve_screen, 0.25f, new Vector3(1f, 1f, 1f));
-		yield break;
 	}
 
 	public void Action_Resetter()

@@ -340,10 +340,8 @@ public class Level10_Game2 : MonoBehaviour {
 		} else if ((levels_completes_once == true) || (level_fails_once == true)) {
 			paused = true;	
 		} else if ((levels_completes_once == false) || (level_fails_once == false)) {
-			{
-				Action_Pause_IN_Game();
-				InputX.enabled = true;
-			}
+			Action_Pause_IN_Game();
+			InputX.enabled = true;
 		}
 	}
 }

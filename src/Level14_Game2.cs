@@ -482,7 +482,7 @@ public class Level14_Game2 : MonoBehaviour {
 		{
 			paused = true;
 		}
-		else if((!levels_completes_once || !level_fails_once))
+		else if(!levels_completes_once || !level_fails_once)
 		{
 			Action_Pause_IN_Game();
 

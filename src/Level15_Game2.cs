@@ -469,7 +469,7 @@ public class Level15_Game2 : MonoBehaviour {
 		{
 			paused = true;
 		}
-		else if((!levels_completes_once || !level_fails_once))
+		else if(!levels_completes_once || !level_fails_once)
 		{
 			Action_Pause_IN_Game();
 

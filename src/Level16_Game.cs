@@ -222,72 +222,62 @@ public class Level16_Game : MonoBehaviour
         int noOfChild_1 = _1_Prop_Globe_C.transform.childCount;
         for (int i = noOfChild_1 - 1; i >= 0; i--)
         {
-            GameObject child = _1_Prop_Globe_C.transform.GetChild(i).gameObject;
-            Destroy(child);
+            Destroy(_1_Prop_Globe_C.transform.GetChild(i).gameObject);
         }
 
         int noOfChild_2 = _1_Prop_Globe_B.transform.childCount;
         for (int i = noOfChild_2 - 1; i >= 0; i--)
         {
-            GameObject child = _1_Prop_Globe_B.transform.GetChild(i).gameObject;
-            Destroy(child);
+            Destroy(_1_Prop_Globe_B.transform.GetChild(i).gameObject);
         }
 
         int noOfChild_3 = _1_Prop_Globe_T.transform.childCount;
         for (int i = noOfChild_3 - 1; i >= 0; i--)
         {
-            GameObject child = _1_Prop_Globe_T.transform.GetChild(i).gameObject;
-            Destroy(child);
+            Destroy(_1_Prop_Globe_T.transform.GetChild(i).gameObject);
         }
 
         int noOfChild_4 = _1_Prop_Globe_L.transform.childCount;
         for (int i = noOfChild_4 - 1; i >= 0; i--)
         {
-            GameObject child = _1_Prop_Globe_L.transform.GetChild(i).gameObject;
-            Destroy(child);
+            Destroy(_1_Prop_Globe_L.transform.GetChild(i).gameObject);
         }
 
         int noOfChild_5 = _1_Prop_Globe_R.transform.childCount;
         for (int i = noOfChild_5 - 1; i >= 0; i--)
         {
-            GameObject child = _1_Prop_Globe_R.transform.GetChild(i).gameObject;
-            Destroy(child);
+            Destroy(_1_Prop_Globe_R.transform.GetChild(i).gameObject);
         }
 
 
         int noOfChild_6 = _2_Prop_Globe_C.transform.childCount;
         for (int i = noOfChild_6 - 1; i >= 0; i--)
         {
-            GameObject child = _2_Prop_Globe_C.transform.GetChild(i).gameObject;
-            Destroy(child);
+            Destroy(_2_Prop_Globe_C.transform.GetChild(i).gameObject);
         }
 
         int noOfChild_7 = _2_Prop_Globe_B.transform.childCount;
         for (int i = noOfChild_7 - 1; i >= 0; i--)
         {
-            GameObject child = _2_Prop_Globe_B.transform.GetChild(i).gameObject;
-            Destroy(child);
+            Destroy(_2_Prop_Globe_B.transform.GetChild(i).gameObject);
         }
 
         int noOfChild_8 = _2_Prop_Globe_T.transform.childCount;
         for (int i = noOfChild_8 - 1; i >= 0; i--)
         {
-            GameObject child = _2_Prop_Globe_T.transform.GetChild(i).gameObject;
-            Destroy(child);
+            Destroy(_2_Prop_Globe_T.transform.GetChild(i).gameObject);
         }
 
         int noOfChild_9 = _2_Prop_Globe_L.transform.childCount;
         for (int i = noOfChild_9 - 1; i >= 0; i--)
         {
-            GameObject child = _2_Prop_Globe_L.transform.GetChild(i).gameObject;
-            Destroy(child);
+            Destroy(_2_Prop_Globe_L.transform.GetChild(i).gameObject);
         }
 
         int noOfChild_10 = _2_Prop_Globe_R.transform.childCount;
         for (int i = noOfChild_10 - 1; i >= 0; i--)
         {
-            GameObject child = _2_Prop_Globe_R.transform.GetChild(i).gameObject;
-            Destroy(child);
+            Destroy(_2_Prop_Globe_R.transform.GetChild(i).gameObject);
         }
 		MT.Instant_arrow();
     }

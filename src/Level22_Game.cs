@@ -82,7 +82,7 @@ public class Level22_Game : MonoBehaviour {
 		}
 
 
-		Timer_value = all_ref.score_n_time.GameNo_morning_Time[24 - 3].Timer_array[0];
+		Timer_value = all_ref.score_n_time.GameNo_morning_Time[21].Timer_array[0];
 
 
 		intial_pos_cmplt_screen = complete_screen.localPosition;
@@ -269,7 +269,7 @@ public class Level22_Game : MonoBehaviour {
 		_level_cmpltd.SetActive(false);
 		_level_Failed.SetActive(false);
 
-		Timer_value = all_ref.score_n_time.GameNo_morning_Time[24 - 3].Timer_array[0];
+		Timer_value = all_ref.score_n_time.GameNo_morning_Time[21].Timer_array[0];
 		
 		levels_completes_once = false;
 		level_fails_once = false;
@@ -536,7 +536,7 @@ public class Level22_Game : MonoBehaviour {
 		{
 			stand_script[i].enabled = false;
 		}
-		all_ref.morning_levels_select_script.levels_Active_inactive[24 - 3].SetActive(false);
+		all_ref.morning_levels_select_script.levels_Active_inactive[21].SetActive(false);
 
 
 		all_ref.MultiTouch.universal_touch_enable_disable = true;

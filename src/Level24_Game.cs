@@ -120,7 +120,7 @@ public class Level24_Game : MonoBehaviour {
         if (!pause_bool) {
             Timer_value -= Time.deltaTime;
             string timer = Timer_value.ToString("f2");
-            (_Timer).text = timer;
+            _Timer.text = timer;
             _Timer_Shdw.text = timer;
         }
 

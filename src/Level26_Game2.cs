@@ -324,10 +324,9 @@ public class Level26_Game2 : MonoBehaviour
 		{	
 			Destroy(go);
 		}
-		int j1 = 0;
-		int countChildren = Pots[j1].transform.childCount;
+		int countChildren = Pots[0].transform.childCount;
 		for(int i = countChildren - 1; i >= 0; i--)
-			Destroy(Pots[j1].transform.GetChild(i).gameObject);
+			Destroy(Pots[0].transform.GetChild(i).gameObject);
 		
 		int countChildren1 = Pots[1].transform.childCount;
 		for(int i = countChildren1 - 1; i >= 0; i--)

@@ -118,7 +118,7 @@ public class Level29_Game2 : MonoBehaviour {
 
 		if (InputX.GetKeyUp(KeyCode.Escape))
 		{
-			switch((Main_Screen_UI.ScreenID)){
+			switch(Main_Screen_UI.ScreenID){
 
 			case 5:Action_Pause_IN_Game();
 				break;

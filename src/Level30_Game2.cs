@@ -88,7 +88,7 @@ public class Level30_Game2 : MonoBehaviour {
 		Animation2D.DoAnimate(hitmark_2_prop[3], new Vector3(0f, 0f, 270), Animation2D.AnimationMode.LocalEulerAngles, true, Random.Range(0f, 1f), Curve_2_4, Random.Range(1.5f, 2f), new Vector3(1, 1, 1));
 		Animation2D.DoAnimate(hitmark_2_prop[4], new Vector3(0f, 0f, 270), Animation2D.AnimationMode.LocalEulerAngles, true, Random.Range(0f, 1f), Curve_2_5, Random.Range(1.5f, 2f), new Vector3(1, 1, 1));
 
-		Timer_value = all_ref.score_n_time.GameNo_evening_Time[(int)29].Timer_array[(int)(0)];
+		Timer_value = all_ref.score_n_time.GameNo_evening_Time[29].Timer_array[0];
 		intial_pos_cmplt_screen = complete_screen.localPosition;
 		all_ref.MultiTouch.universal_touch_enable_disable = false;
 		Score_n_timer_Script.counter_prop = 0;
@@ -172,7 +172,7 @@ public class Level30_Game2 : MonoBehaviour {
 			level_fails_once = true;
 			levels_completes_once = true;
 			_level_Failed.SetActive(true);
-			Animation2D.DoAnimate(complete_screen, new Vector3(0, 0, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0f, curve_screen, (0.25f), new Vector3(1, 1, 1));
+			Animation2D.DoAnimate(complete_screen, new Vector3(0, 0, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0f, curve_screen, 0.25f, new Vector3(1, 1, 1));
 			if(all_ref.main_screen_script.soundON)
 			{
 				all_ref.MultiTouch.Bow_arrow_audioSource.clip = all_ref.MultiTouch.level_failed_sound;
@@ -226,7 +226,7 @@ public class Level30_Game2 : MonoBehaviour {
 		Home_btn.SetActive(true);
 		levels_btn.SetActive(true);
 		next_btn.SetActive(false);
-		Animation2D.DoAnimate(complete_screen, new Vector3(0, 0, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0f, curve_screen, (0.25f), new Vector3(1, 1, 1));
+		Animation2D.DoAnimate(complete_screen, new Vector3(0, 0, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0f, curve_screen, 0.25f, new Vector3(1, 1, 1));
 	}
 
 	public void Action_Resetter()
@@ -242,12 +242,12 @@ public class Level30_Game2 : MonoBehaviour {
 		}
 		DestroyAllObjects();
 		Score_n_timer_Script.counter_prop = 0;
-		Animation2D.DoAnimate(complete_screen, new Vector3(0f, -15f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0f, curve_screen, (0.25f), new Vector3(1, 1, 1));
+		Animation2D.DoAnimate(complete_screen, new Vector3(0f, -15f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0f, curve_screen, 0.25f, new Vector3(1, 1, 1));
 		pause_bool = false;
 		_pause.SetActive(false);
 		_level_cmpltd.SetActive(false);
 		_level_Failed.SetActive(false);
-		Timer_value = all_ref.score_n_time.GameNo_evening_Time[(int)29].Timer_array[(int)(0)];
+		Timer_value = all_ref.score_n_time.GameNo_evening_Time[29].Timer_array[0];
 		levels_completes_once = false;
 		level_fails_once = false;
 		Invoke("Active",.5f);
@@ -299,7 +299,7 @@ public class Level30_Game2 : MonoBehaviour {
 		{
 			all_ref.MultiTouch.UI_button_source.Play();
 		}
-		Animation2D.DoAnimate(complete_screen, new Vector3(0f, -15f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0f, curve_screen, (0.25f), new Vector3(1, 1, 1));
+		Animation2D.DoAnimate(complete_screen, new Vector3(0f, -15f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0f, curve_screen, 0.25f, new Vector3(1, 1, 1));
 		pause_bool = false;
 		_pause.SetActive(false);
 		_level_cmpltd.SetActive(false);
@@ -318,7 +318,7 @@ public class Level30_Game2 : MonoBehaviour {
 		{
 			all_ref.MultiTouch.UI_button_source.Play();
 		}
-		Animation2D.DoAnimate(complete_screen, new Vector3(0f, -15f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0f, curve_screen, (0.25f), new Vector3(1, 1, 1));
+		Animation2D.DoAnimate(complete_screen, new Vector3(0f, -15f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0f, curve_screen, 0.25f, new Vector3(1, 1, 1));
 		pause_bool = false;
 		_pause.SetActive(false);
 		_level_cmpltd.SetActive(false);
@@ -339,7 +339,7 @@ public class Level30_Game2 : MonoBehaviour {
 		Destroy(all_ref.evening_levels_select_script.Level_1);
 		Resources.UnloadUnusedAssets();
 		pause_bool = false;
-		Animation2D.DoAnimate(complete_screen, new Vector3(0f, -15f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0f, curve_screen, (0.25f), new Vector3(1, 1, 1));
+		Animation2D.DoAnimate(complete_screen, new Vector3(0f, -15f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0f, curve_screen, 0.25f, new Vector3(1, 1, 1));
 		Action_Levels();
 		_level_cmpltd.SetActive(false);
 	}
@@ -350,7 +350,7 @@ public class Level30_Game2 : MonoBehaviour {
 		{
 			all_ref.MultiTouch.UI_button_source.Play();
 		}
-		Animation2D.DoAnimate(complete_screen, new Vector3(0f, -15f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0f, curve_screen, (0.25f), new Vector3(1, 1, 1));
+		Animation2D.DoAnimate(complete_screen, new Vector3(0f, -15f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0f, curve_screen, 0.25f, new Vector3(1, 1, 1));
 		pause_bool = false;
 		_pause.SetActive(false);
 		all_ref.MultiTouch.universal_touch_enable_disable = false;
@@ -362,7 +362,7 @@ public class Level30_Game2 : MonoBehaviour {
 		{
 			all_ref.MultiTouch.UI_button_source.Play();
 		}
-		Animation2D.DoAnimate(complete_screen, new Vector3(0f, 0f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0f, curve_screen, (0.25f), new Vector3(1, 1, 1));
+		Animation2D.DoAnimate(complete_screen, new Vector3(0f, 0f, -2.5f), Animation2D.AnimationMode.LocalPosition, false, 0f, curve_screen, 0.25f, new Vector3(1, 1, 1));
 		pause_bool = true;
 		_pause.SetActive(true);
 		resume_btn.SetActive(true);

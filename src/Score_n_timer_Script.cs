@@ -32,9 +32,7 @@ public class Score_n_timer_Script : MonoBehaviour {
 	void OnEnable ()
 	{
 		if (PlayerPrefs.HasKey ("Final_Score") == true) {
-			int tems;
-			PRIDALIN.PlayerPrefsX.GetInt ("Final_Score", out tems);
-			Final_score_Display = tems;
+			PRIDALIN.PlayerPrefsX.GetInt ("Final_Score", out Final_score_Display);
 		}
 
 		score_string = Final_score_Display.ToString ();
@@ -51,9 +49,7 @@ public class Score_n_timer_Script : MonoBehaviour {
 	{
 		if (PlayerPrefs.HasKey ("Final_Score") == true) 
 		{
-			int Teemp;
-			PRIDALIN.PlayerPrefsX.GetInt ("Final_Score", out Teemp);
-			Final_score_Display = Teemp;
+			PRIDALIN.PlayerPrefsX.GetInt ("Final_Score", out Final_score_Display);
 
 			Final_score_Display = Final_score_Display + score_to_be_added;
 			PRIDALIN.PlayerPrefsX.SetInt ("Final_Score", Final_score_Display);

@@ -125,10 +125,8 @@ namespace PRIDALIN
 				Title.text = alertData.gameName;
 				No.text = alertData.buttonNoText;
 				Yes.text = alertData.buttonYesText;
-				string No_Btn = "PRIDALINStartAlert_No_Btn";
-				string Yes_Btn = "PRIDALINStartAlert_Yes_Btn";
-				No.name = No_Btn;
-				Yes.name = Yes_Btn;
+				No.name = "PRIDALINStartAlert_No_Btn";
+				Yes.name = "PRIDALINStartAlert_Yes_Btn";
 				Debug.Log("Alert message : "+alertData.backGroundMessage);
 				if(alertData.backGroundMessage == null || alertData.backGroundMessage.Length<4)
 				{
@@ -185,8 +183,7 @@ namespace PRIDALIN
 		
 			public void SetText(TextMesh txtMesh,float TextMaxLength) 
 			{
-				TextMesh msgText  = txtMesh;
-				string message = msgText.text.ToString();
+				string message = txtMesh.text;
 				string[] words = message.Split(new[] { ' ' });    
 				string aLine = string.Empty; 
 				for(int x=0;x<words.Length;x++) 
@@ -196,21 +193,21 @@ namespace PRIDALIN
 					{
 						aLine = words[0];
 						message = aLine;
-						msgText.text = message;
+						txtMesh.text = message;
 					}
 					if(x>0) 
 					{ 
 						aLine = aLine + " " + word; 
 						message = aLine;
-						msgText.text = message;
+						txtMesh.text = message;
 					} 
-					float TextWidth =msgText.GetComponent<Renderer>().bounds.size.x;
+					float TextWidth =txtMesh.GetComponent<Renderer>().bounds.size.x;
 					if(TextWidth > TextMaxLength) 
 					{   
 						aLine = aLine.Substring(0,aLine.Length - word.Length);
 						aLine = aLine + "\n" + word; 
 						message = aLine;
-						msgText.text = message;
+						txtMesh.text = message;
 					}     
 				}
 			}

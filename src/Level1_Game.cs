@@ -228,10 +228,10 @@ public class Level1_Game : MonoBehaviour {
 		
 
 		 
-		// LEVELS STRUCTUR
+		// LEVELS COMPLETES
 		levels_completes_once = false;
 
-		//LEVEL FULL
+		//LEVELS FAILS
 		level_fails_once = false;
 
 		Invoke("Active",0.5f);

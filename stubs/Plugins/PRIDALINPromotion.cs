@@ -26,8 +26,6 @@ namespace PRIDALIN
 			bool inputDisabled = true;
 			bool moreTexturesLoaded;
 			AlertData pendingAlert;
-			Renderer moreBtnRenderer;
-			Camera promotionCamera;
 
 			public bool IsPromotionalInputDisabled
 			{
@@ -72,19 +70,16 @@ namespace PRIDALIN
 
 			public void EnablePromotionalInteraction(Camera cam)
 			{
-				promotionCamera = cam;
 				inputDisabled = false;
 			}
 
 			public void DisablePromotionInteraction()
 			{
-				promotionCamera = null;
 				inputDisabled = true;
 			}
 
 			public void SetMoreBtnRenderer(Renderer renderer)
 			{
-				moreBtnRenderer = renderer;
 			}
 
 			public bool CanShowMoreBtn()

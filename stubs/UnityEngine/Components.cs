@@ -8,7 +8,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5f;
-		public bool orthographic = true;
 
 		public Vector3 WorldToScreenPoint (Vector3 p)
 		{
@@ -35,7 +34,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
 	}
 
@@ -69,7 +67,7 @@ namespace UnityEngine
 					}
 				}
 				if (!miss && near < hit.distance)
-					hit = new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near };
+					hit = new RaycastHit { collider = c, distance = near };
 			}
 			return hit.collider != null;
 		}
@@ -120,11 +118,9 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		public Vector3[] positions = new Vector3[0];
-
-		public void SetVertexCount (int count) { System.Array.Resize (ref positions, count); }
+		public void SetVertexCount (int count) { }
 		public void SetWidth (float start, float end) { }
-		public void SetPosition (int index, Vector3 position) { positions [index] = position; }
+		public void SetPosition (int index, Vector3 position) { }
 	}
 
 	public class TextMesh : Component
@@ -138,23 +134,19 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool isPlaying;
 
 		public void Play ()
 		{
-			isPlaying = true;
 			Debug.Log ("Play " + (clip != null ? clip.name : name));
 		}
 
-		public void Stop () { isPlaying = false; }
+		public void Stop () { }
 	}
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying;
-
-		public void Play () { isPlaying = true; }
-		public void Stop () { isPlaying = false; }
+		public void Play () { }
+		public void Stop () { }
 	}
 
 	public static class Gizmos

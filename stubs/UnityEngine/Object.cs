@@ -41,7 +41,6 @@ namespace UnityEngine
 			Engine.pendingDestroy.Add (obj);
 		}
 
-		public static T FindObjectOfType<T> () where T : Object { return (T)FindObjectOfType (typeof (T)); }
 
 		public static Object FindObjectOfType (Type type)
 		{
@@ -83,7 +82,6 @@ namespace UnityEngine
 		internal bool isPrefab;
 		public string tag = "Untagged";
 
-		public GameObject () : this ("New Game Object") { }
 
 		public GameObject (string name)
 		{
@@ -195,12 +193,10 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 
 		public T GetComponent<T> () where T : class { return go.GetComponent<T> (); }
 		public bool CompareTag (string t) { return go.CompareTag (t); }
-		public void SendMessage (string methodName) { go.SendMessage (methodName); }
 	}
 
 	public class Behaviour : Component

@@ -289,14 +289,9 @@ public class Scene
 			foreach (string pair in pairs)
 			{
 				string[] sides = pair.Split ('=');
+				// a prop and a script field, or one element of a prop array and a script field: "Lamps[0]=_1_lamp_script"
 				if (sides [0] == f.Name || sides [0] == f.Name + "[" + index + "]")
 					partner = sides [1];
-				// one element of a prop array and a script field: "Lamps[0]=_1_lamp_script"
-				else if (sides [0] == f.Name + "[" + index + "]")
-				{
-					partner = sides [1];
-					index = -1;
-				}
 			}
 		foreach (FieldInfo s in Fields (owner.GetType ()))
 			if (partner == null && Element (s.FieldType).IsSubclassOf (typeof (MonoBehaviour)) && Plain (s.Name) == Plain (f.Name) && s.FieldType.IsArray == f.FieldType.IsArray)

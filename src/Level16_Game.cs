@@ -61,7 +61,7 @@ public class Level16_Game : MonoBehaviour
 			stand_script[b].enabled =true;
 		}
         Timer_value = all_ref.score_n_time.GameNo_morning_Time[15].Timer_array[0];
-        intial_pos_cmplt_screen = complete_screen.transform.localPosition;
+        intial_pos_cmplt_screen = complete_screen.localPosition;
         all_ref.MultiTouch.universal_touch_enable_disable = false;
         Score_n_timer_Script.counter_prop = 0;
     }

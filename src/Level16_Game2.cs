@@ -89,7 +89,7 @@ public class Level16_Game2 : MonoBehaviour
       if (!pause_bool)
       {
          Timer_value -= Time.deltaTime;
-         string str_display = "" + Timer_value.ToString("f2");
+         string str_display = Timer_value.ToString("f2");
          _Timer.text = str_display;
          _Timer_Shdw.text = str_display;
       }
@@ -230,7 +230,7 @@ public class Level16_Game2 : MonoBehaviour
 
       foreach (GameObject target in gameObjects)
       {
-         Destroy(target.gameObject);
+         Destroy(target);
       }
 
       //======================

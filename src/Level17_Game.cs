@@ -89,13 +89,13 @@ public class Level17_Game : MonoBehaviour
         _1_pot_big_script.enabled = true;
         _2_pot_big_script.enabled = true;
 
-        Initial_pos_1_ = _1_GT_prop.transform.localPosition;
-        Initial_pos_2_ = _2_GT_prop.transform.localPosition;
-        Initial_pos_3_ = _3_GT_prop.transform.localPosition;
+        Initial_pos_1_ = _1_GT_prop.localPosition;
+        Initial_pos_2_ = _2_GT_prop.localPosition;
+        Initial_pos_3_ = _3_GT_prop.localPosition;
 
         Timer_value = all_ref.score_n_time.GameNo_morning_Time[16].Timer_array[0];
 
-        intial_pos_cmplt_screen = complete_screen.transform.localPosition;
+        intial_pos_cmplt_screen = complete_screen.localPosition;
 
         all_ref.MultiTouch.universal_touch_enable_disable = false;
 
@@ -241,13 +241,13 @@ public class Level17_Game : MonoBehaviour
         }
 
 
-        _1_GT_prop.transform.localPosition = Initial_pos_1_;
-        _2_GT_prop.transform.localPosition = Initial_pos_2_;
-        _3_GT_prop.transform.localPosition = Initial_pos_3_;
+        _1_GT_prop.localPosition = Initial_pos_1_;
+        _2_GT_prop.localPosition = Initial_pos_2_;
+        _3_GT_prop.localPosition = Initial_pos_3_;
 
-        _1_GT_prop.transform.localEulerAngles = new Vector3(0, 180.0f, 0);
-        _2_GT_prop.transform.localEulerAngles = new Vector3(0, 180.0f, 0);
-        _3_GT_prop.transform.localEulerAngles = new Vector3(0, 180.0f, 0);
+        _1_GT_prop.localEulerAngles = new Vector3(0, 180.0f, 0);
+        _2_GT_prop.localEulerAngles = new Vector3(0, 180.0f, 0);
+        _3_GT_prop.localEulerAngles = new Vector3(0, 180.0f, 0);
 
         
 

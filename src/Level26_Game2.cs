@@ -91,7 +91,7 @@ public class Level26_Game2 : MonoBehaviour
 		
 		// Rotating rotator doors
 		door_script.enabled = true;
-		Animation2D.DoAnimate(door_, new Vector3(-1.5f,door_.transform.localPosition.y,door_.transform.localPosition.z), Animation2D.AnimationMode.LocalPosition, true, 0.0f, Curve_1, 2f, Vector3.one);
+		Animation2D.DoAnimate(door_, new Vector3(-1.5f,door_.localPosition.y,door_.localPosition.z), Animation2D.AnimationMode.LocalPosition, true, 0.0f, Curve_1, 2f, Vector3.one);
 
 		// Displaying timer values at first 
 		Timer_value = all_ref.score_n_time.GameNo_evening_Time[25].Timer_array[0];
@@ -269,7 +269,7 @@ public class Level26_Game2 : MonoBehaviour
 		door_.localPosition = intial_door_pos;
 		
 		// Rotating objects
-		Animation2D.DoAnimate(door_, new Vector3(-1.5f,door_.transform.localPosition.y,door_.transform.localPosition.z), Animation2D.AnimationMode.LocalPosition, true, 0.0f, Curve_1, 2f, Vector3.one);
+		Animation2D.DoAnimate(door_, new Vector3(-1.5f,door_.localPosition.y,door_.localPosition.z), Animation2D.AnimationMode.LocalPosition, true, 0.0f, Curve_1, 2f, Vector3.one);
 
 		// DEstroy all Objects
 		DestroyAllObjects();

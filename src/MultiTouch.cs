@@ -302,7 +302,7 @@ public class MultiTouch : MonoBehaviour {
 		follow_the_target ();
 		var direction = Look_Target.transform.position - perspective_look.transform.position ;
 	    Projectile.GetComponent < Rigidbody > ().AddForce(direction* 33f) ;
-	    Arrow.gameObject.GetComponent<TrailRenderer> ().enabled = true;
+	    Arrow.GetComponent<TrailRenderer> ().enabled = true;
 		yield return new WaitForSeconds (3);
 		Instant_arrow();
 	}

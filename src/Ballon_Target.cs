@@ -38,7 +38,7 @@ public class Ballon_Target : MonoBehaviour
             hell_art_number.transform.position = col.transform.position;
             hell_art_number.text = "+200";
             Animation2D.DoAnimate(hell_art_number.transform, new Vector3(col.transform.position.x, col.transform.position.y + 1f, col.transform.position.z), Animation2D.AnimationMode.LocalPosition, false, 0f, number_curve_pos, 2f, new Vector3(1f, 1f, 1f));
-            Animation2D.DoAnimate(hell_art_number.transform, new Vector3(0.015f, 0.015f, 0.015f), Animation2D.AnimationMode.LocalScale, false, 0f, number_curve_pos, 0.75f, new Vector3(1f, 1f, 1f));
+            Animation2D.DoAnimate(hell_art_number.transform, new Vector3(0.015f, 0.015f, 0.015f), Animation2D.AnimationMode.LocalScale, false, 0f, number_curve_scale, 0.75f, new Vector3(1f, 1f, 1f));
             Invoke("Number_hell_art_cortn", 1.5f);
 
             col.rigidbody.isKinematic = true;

@@ -87,7 +87,7 @@ public class Ground_Target : MonoBehaviour
         hell_art_number.transform.position = temp;
         hell_art_number.text = "+100";
         Animation2D.DoAnimate(hell_art_number.transform, new Vector3(temp.x, temp.y + 1f, temp.z), Animation2D.AnimationMode.LocalPosition, false, 0f, number_curve_pos, 2f, new Vector3(1f, 1f, 1f));
-        Animation2D.DoAnimate(hell_art_number.transform, new Vector3(0.015f, 0.015f, 0.015f), Animation2D.AnimationMode.LocalScale, false, 0f, number_curve_pos, 0.75f, new Vector3(1f, 1f, 1f));
+        Animation2D.DoAnimate(hell_art_number.transform, new Vector3(0.015f, 0.015f, 0.015f), Animation2D.AnimationMode.LocalScale, false, 0f, number_curve_scale, 0.75f, new Vector3(1f, 1f, 1f));
         yield return new WaitForSeconds(1.5f);
         hell_art_number.transform.localScale = Vector3.zero;
     }

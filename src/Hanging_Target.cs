@@ -100,7 +100,7 @@ public class Hanging_Target : MonoBehaviour {
 		hell_art_number.transform.position = temp;
 		hell_art_number.text = "+300";
 		Animation2D.DoAnimate (hell_art_number.transform, new Vector3(temp.x,temp.y + 1f, temp.z),Animation2D.AnimationMode.LocalPosition,false,0,number_curve_pos, 2f,Vector3.one);
-		Animation2D.DoAnimate (hell_art_number.transform, new Vector3(0.015f,0.015f, 0.015f),Animation2D.AnimationMode.LocalScale,false,0,number_curve_pos, 0.75f,Vector3.one);
+		Animation2D.DoAnimate (hell_art_number.transform, new Vector3(0.015f,0.015f, 0.015f),Animation2D.AnimationMode.LocalScale,false,0,number_curve_scale, 0.75f,Vector3.one);
 		yield return new WaitForSeconds (1.5f);
 		hell_art_number.transform.localScale = Vector3.zero;
 	}

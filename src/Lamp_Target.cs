@@ -34,7 +34,7 @@ public class Lamp_Target : MonoBehaviour {
 			hell_art_number.transform.position = col.transform.position;
 			hell_art_number.text = "+300";
 			Animation2D.DoAnimate (hell_art_number.transform, new Vector3(col.transform.position.x,col.transform.position.y + 1f, col.transform.position.z),Animation2D.AnimationMode.LocalPosition,false,0,number_curve_pos, 2f,Vector3.one);
-			Animation2D.DoAnimate (hell_art_number.transform, new Vector3(0.015f,0.015f, 0.015f),Animation2D.AnimationMode.LocalScale,false,0,number_curve_pos, 0.75f,Vector3.one);
+			Animation2D.DoAnimate (hell_art_number.transform, new Vector3(0.015f,0.015f, 0.015f),Animation2D.AnimationMode.LocalScale,false,0,number_curve_scale, 0.75f,Vector3.one);
 			Invoke ("Number_hell_art_cortn", 1.5f);
 
 			all_ref.MultiTouch.Arrow.GetComponent<Collider> ().enabled = false;

@@ -96,7 +96,7 @@ public class Level15_Game : MonoBehaviour
 		}
 		if(!pause_bool)
 		{
-			Timer_value -= Time.deltaTime;
+			Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 			string seconds_tick = Timer_value.ToString("f2");
 			_Timer.text = seconds_tick;
 			_Timer_Shdw.text = seconds_tick;
@@ -169,7 +169,7 @@ public class Level15_Game : MonoBehaviour
 		all_ref.MultiTouch.Bow_arrow_audioSource.clip = all_ref.MultiTouch.Door_creek_sound;
 		all_ref.MultiTouch.Bow_arrow_audioSource.Play();
 		}
-		PRIDALIN.Animation2D.DoAnimate(_2_swing_door,new Vector3(0,-120,0),PRIDALIN.Animation2D.AnimationMode.LocalEulerAngles,false,0,door1_swing_curve,2,new Vector3(1,1,1));
+		PRIDALIN.Animation2D.DoAnimate(_2_swing_door,new Vector3(0,-120,0),PRIDALIN.Animation2D.AnimationMode.LocalEulerAngles,false,0,door2_swing_curve,2,new Vector3(1,1,1));
 	}
 	IEnumerator after_levels_completes()
 	{

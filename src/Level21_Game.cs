@@ -57,9 +57,9 @@ public class Level21_Game : MonoBehaviour
 			_inital_pos_kites[a] = kites_prop[a].localPosition;
 		}
 		Animation2D.DoAnimate(kites_prop[0], new Vector3(kites_prop[0].localPosition.x + 2f, kites_prop[0].localPosition.y - 2f, kites_prop[0].localPosition.z + 2f), Animation2D.AnimationMode.LocalPosition, true, Random.Range(0f,1f), _kite_1_curve, Random.Range(5f,7f), Vector3.one);
-		Animation2D.DoAnimate(kites_prop[1], new Vector3(kites_prop[1].localPosition.x - 2f, kites_prop[1].localPosition.y + 2f, kites_prop[1].localPosition.z + 2f), Animation2D.AnimationMode.LocalPosition, true, Random.Range(0f,1f), _kite_1_curve, Random.Range(5f,7f), Vector3.one);
-		Animation2D.DoAnimate(kites_prop[2], new Vector3(kites_prop[2].localPosition.x + 2f, kites_prop[2].localPosition.y - 2f, kites_prop[2].localPosition.z - 2f), Animation2D.AnimationMode.LocalPosition, true, Random.Range(0f,1f), _kite_1_curve, Random.Range(5f,7f), Vector3.one);
-		Animation2D.DoAnimate(kites_prop[3], new Vector3(kites_prop[3].localPosition.x - 2f, kites_prop[3].localPosition.y + 2f, kites_prop[3].localPosition.z - 2f), Animation2D.AnimationMode.LocalPosition, true, Random.Range(0f,1f), _kite_1_curve, Random.Range(5f,7f), Vector3.one);
+		Animation2D.DoAnimate(kites_prop[1], new Vector3(kites_prop[1].localPosition.x - 2f, kites_prop[1].localPosition.y + 2f, kites_prop[1].localPosition.z + 2f), Animation2D.AnimationMode.LocalPosition, true, Random.Range(0f,1f), _kite_2_curve, Random.Range(5f,7f), Vector3.one);
+		Animation2D.DoAnimate(kites_prop[2], new Vector3(kites_prop[2].localPosition.x + 2f, kites_prop[2].localPosition.y - 2f, kites_prop[2].localPosition.z - 2f), Animation2D.AnimationMode.LocalPosition, true, Random.Range(0f,1f), _kite_3_curve, Random.Range(5f,7f), Vector3.one);
+		Animation2D.DoAnimate(kites_prop[3], new Vector3(kites_prop[3].localPosition.x - 2f, kites_prop[3].localPosition.y + 2f, kites_prop[3].localPosition.z - 2f), Animation2D.AnimationMode.LocalPosition, true, Random.Range(0f,1f), _kite_4_curve, Random.Range(5f,7f), Vector3.one);
 		Timer_value = all_ref.score_n_time.GameNo_morning_Time[20].Timer_array[0];
 		intial_pos_cmplt_screen = complete_screen.localPosition;
 		all_ref.MultiTouch.universal_touch_enable_disable = false;
@@ -209,9 +209,9 @@ public class Level21_Game : MonoBehaviour
 		_3_once = false;
 		_4_once = false;
 		Animation2D.DoAnimate(kites_prop[0], new Vector3(kites_prop[0].localPosition.x + 2f, kites_prop[0].localPosition.y - 2f, kites_prop[0].localPosition.z + 2f), Animation2D.AnimationMode.LocalPosition, true, Random.Range(0f,1f), _kite_1_curve, Random.Range(5f,7f), Vector3.one);
-		Animation2D.DoAnimate(kites_prop[1], new Vector3(kites_prop[1].localPosition.x - 2f, kites_prop[1].localPosition.y + 2f, kites_prop[1].localPosition.z + 2f), Animation2D.AnimationMode.LocalPosition, true, Random.Range(0f,1f), _kite_1_curve, Random.Range(5f,7f), Vector3.one);
-		Animation2D.DoAnimate(kites_prop[2], new Vector3(kites_prop[2].localPosition.x + 2f, kites_prop[2].localPosition.y - 2f, kites_prop[2].localPosition.z - 2f), Animation2D.AnimationMode.LocalPosition, true, Random.Range(0f,1f), _kite_1_curve, Random.Range(5f,7f), Vector3.one);
-		Animation2D.DoAnimate(kites_prop[3], new Vector3(kites_prop[3].localPosition.x - 2f, kites_prop[3].localPosition.y + 2f, kites_prop[3].localPosition.z - 2f), Animation2D.AnimationMode.LocalPosition, true, Random.Range(0f,1f), _kite_1_curve, Random.Range(5f,7f), Vector3.one);
+		Animation2D.DoAnimate(kites_prop[1], new Vector3(kites_prop[1].localPosition.x - 2f, kites_prop[1].localPosition.y + 2f, kites_prop[1].localPosition.z + 2f), Animation2D.AnimationMode.LocalPosition, true, Random.Range(0f,1f), _kite_2_curve, Random.Range(5f,7f), Vector3.one);
+		Animation2D.DoAnimate(kites_prop[2], new Vector3(kites_prop[2].localPosition.x + 2f, kites_prop[2].localPosition.y - 2f, kites_prop[2].localPosition.z - 2f), Animation2D.AnimationMode.LocalPosition, true, Random.Range(0f,1f), _kite_3_curve, Random.Range(5f,7f), Vector3.one);
+		Animation2D.DoAnimate(kites_prop[3], new Vector3(kites_prop[3].localPosition.x - 2f, kites_prop[3].localPosition.y + 2f, kites_prop[3].localPosition.z - 2f), Animation2D.AnimationMode.LocalPosition, true, Random.Range(0f,1f), _kite_4_curve, Random.Range(5f,7f), Vector3.one);
 		all_ref.MultiTouch.universal_touch_enable_disable = false;
 	}
 	public void Active()

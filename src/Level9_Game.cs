@@ -90,7 +90,7 @@ public class Level9_Game : MonoBehaviour {
 
 		if(pause_bool == false)
 		{
-			Timer_value -= Time.deltaTime;
+			Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 			string timer_string = Timer_value.ToString("f2");
 			_Timer.text = timer_string;
 			_Timer_Shdw.text = timer_string;
@@ -165,7 +165,7 @@ public class Level9_Game : MonoBehaviour {
 			all_ref.MultiTouch.Bow_arrow_audioSource.Play();
 		}
 		
-		Animation2D.DoAnimate(_2_door, new Vector3(0.0f, -120f, 0.0f), Animation2D.AnimationMode.LocalEulerAngles, false, 0.0f, door1_swing_curve, 2, new Vector3(1f, 1f, 1f));
+		Animation2D.DoAnimate(_2_door, new Vector3(0.0f, -120f, 0.0f), Animation2D.AnimationMode.LocalEulerAngles, false, 0.0f, door2_swing_curve, 2, new Vector3(1f, 1f, 1f));
 	}
 	
 	IEnumerator after_levels_completes()

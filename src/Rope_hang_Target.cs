@@ -103,7 +103,7 @@ public class Rope_hang_Target : MonoBehaviour {
 															,0.015f
 															,0.015f)
 						,Animation2D.AnimationMode.LocalScale
-						,false, 0, number_curve_pos, 0.75f, new Vector3(1,1,1));
+						,false, 0, number_curve_scale, 0.75f, new Vector3(1,1,1));
 		
 		yield return new WaitForSeconds(1.5f);
 		hell_art_number.transform.localScale = Vector3.zero;	

@@ -46,7 +46,7 @@ public class Rotating_prop_strips_globe : MonoBehaviour {
 															,0.015f
 															,0.015f)
 						,Animation2D.AnimationMode.LocalScale
-						,false, 0, number_curve_pos, 0.75f, new Vector3(1,1,1));
+						,false, 0, number_curve_scale, 0.75f, new Vector3(1,1,1));
 			
 			Invoke("Number_hell_art_cortn",1.5f);			
 			

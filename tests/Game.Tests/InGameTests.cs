@@ -114,6 +114,71 @@ public class InGameTests
 		}
 	}
 
+	// a curve at its end from the start: what it shapes is where it goes at once
+	static PRIDALIN.PRIDALINAnimationCurve At_once ()
+	{
+		return new PRIDALIN.PRIDALINAnimationCurve { keys = new[] { 1f, 1f } };
+	}
+
+	static void Level (Play play, string theme, string start)
+	{
+		play.Do ("click Main_Screen_UI Action_Play", "click Theme_Selection Action_" + theme, "click " + theme + "_Levels " + start);
+	}
+
+	[Fact]
+	public void Each_animation_follows_its_own_curve ()
+	{
+		using (Play play = With_prefs ("Number_of_level_completed\t29\nNumber_of_level_completed_2\t29\n"))
+		{
+			// the score number grows on the scale curve of every kind of target
+			Transform number = GameObject.Find ("Hell_art_number").transform;
+			foreach (string[] level in new[] {
+				new[] { "Evening", "Action_Level22_2", "Level22_Game2", "GT_1_Script", "pot_1_script", "lamp_1_script", "ballon_1_script" },
+				new[] { "Evening", "Action_Level12_2", "Level12_Game2", "Rotating_strip_globe_script[0]", "rotating_ring_globe_script[0]" },
+				new[] { "Morning", "Action_Level18_1", "Level18_Game", "_1_Rope_hang_script", "_1_small_hit_script" },
+				new[] { "Morning", "Action_Level12_1", "Level12_Game", "_1_prop_script" },
+				new[] { "Morning", "Action_Level21_1", "Level21_Game", "_Kite_script[0]" },
+				new[] { "Morning", "Action_Level3_1", "Level3_Game", "prop4_script_Center" } })
+			{
+				Level (play, level [0], level [1]);
+				for (int i = 3; i < level.Length; i++)
+				{
+					MonoBehaviour target = GameObject.Find (level [i]).GetComponent<MonoBehaviour> ();
+					target.GetType ().GetField ("number_curve_scale").SetValue (target, At_once ());
+					play.Do ("press Fire_Button", "release Fire_Button", "hit " + level [i], "wait 0.1");
+					Assert.True (new Vector3 (0.015f, 0.015f, 0.015f) == number.localScale, level [i]);
+					play.Do ("wait 3");
+				}
+				play.Do ("click " + level [2] + " Action_Home");
+			}
+
+			// the second door swings on its own curve (levels 9 and 15)
+			ALl_refernce all_ref = play.all_ref;
+			all_ref.morning_level_9_script.door2_swing_curve = At_once ();
+			all_ref.morning_level_15_script.door2_swing_curve = At_once ();
+			Level (play, "Morning", "Action_Level9_1");
+			play.Do ("press Fire_Button", "release Fire_Button", "hit _2_Ballon_script", "wait 0.5");
+			Assert.Equal (240f, all_ref.morning_level_9_script._2_door.localEulerAngles.y, 0.01f);
+			play.Do ("click Level9_Game Action_Home");
+			Level (play, "Morning", "Action_Level15_1");
+			play.Do ("press Fire_Button", "release Fire_Button", "hit _2_Pot_script", "wait 0.5");
+			Assert.Equal (240f, all_ref.morning_level_15_script._2_swing_door.localEulerAngles.y, 0.01f);
+			play.Do ("click Level15_Game Action_Home");
+
+			// each kite flies on its own curve, after a reset too (level 21)
+			Level21_Game kites = all_ref.morning_level_21_script;
+			kites._kite_2_curve = kites._kite_3_curve = kites._kite_4_curve = At_once ();
+			Vector3[] flight = { new Vector3 (-2, 2, 2), new Vector3 (2, -2, -2), new Vector3 (-2, 2, -2) };
+			Level (play, "Morning", "Action_Level21_1");
+			foreach (string reset in new[] { "wait 1.1", "click Level21_Game Action_Resetter" })
+			{
+				play.Do (reset, "wait 1.1");
+				for (int i = 1; i <= 3; i++)
+					Assert.True (kites._inital_pos_kites [i] + flight [i - 1] == kites.kites_prop [i].localPosition, "kite " + (i + 1));
+			}
+		}
+	}
+
 	// what show prints, but the timer's value
 	static string Shown (Play play)
 	{

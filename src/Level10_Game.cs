@@ -154,7 +154,7 @@ public class Level10_Game : MonoBehaviour
 		}
 		if (!this.pause_bool)
 		{
-			this.Timer_value -= Time.deltaTime;
+			this.Timer_value = Mathf.Max(this.Timer_value - Time.deltaTime, 0f);
 			string text = this.Timer_value.ToString("f2");
 			this._Timer.text = text;
 			this._Timer_Shdw.text = text;

@@ -78,7 +78,7 @@ public class Level11_Game : MonoBehaviour
 		
 		if(!pause_bool)
 		{
-			Timer_value -= Time.deltaTime ;
+			Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 			string formatted = Timer_value.ToString("f2");
 			_Timer.text= formatted  ;
 			_Timer_Shdw.text= formatted  ;

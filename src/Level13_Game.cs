@@ -90,7 +90,7 @@ public class Level13_Game : MonoBehaviour
         if (!pause_bool)
         {
 
-            Timer_value -= Time.deltaTime;
+            Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
             string time = Timer_value.ToString("f2");
             _Timer.text = time;
             _Timer_Shdw.text = time;

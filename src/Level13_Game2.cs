@@ -99,7 +99,7 @@ public class Level13_Game2 : MonoBehaviour {
 		}
 
 		if(pause_bool==false){
-			Timer_value = Timer_value-Time.deltaTime;
+			Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 			string formated_value = Timer_value.ToString("f2");
 			_Timer.text = formated_value;
 			_Timer_Shdw.text = formated_value;

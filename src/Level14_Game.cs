@@ -132,7 +132,7 @@ public class Level14_Game : MonoBehaviour
 
         if (!pause_bool)
         {
-            Timer_value -= Time.deltaTime;
+            Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
             string tempTime_1 = Timer_value.ToString("f2");
 
             _Timer.text = tempTime_1;

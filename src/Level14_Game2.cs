@@ -68,7 +68,7 @@ public class Level14_Game2 : MonoBehaviour {
 	{
 		if(!pause_bool)
 		{
-			Timer_value -= Time.deltaTime;
+			Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 			string s = Timer_value.ToString("f2");
 			_Timer.text = s;
 			_Timer_Shdw.text = s;

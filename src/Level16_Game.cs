@@ -74,7 +74,7 @@ public class Level16_Game : MonoBehaviour
 
         if (!pause_bool)
         {
-            Timer_value -= Time.deltaTime;
+            Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
             string B = Timer_value.ToString("f2");
             _Timer.text = B;
             _Timer_Shdw.text= B;

@@ -110,7 +110,7 @@ public class Level17_Game : MonoBehaviour
 
         if (pause_bool == false)
         {
-            Timer_value -= Time.deltaTime;
+            Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 
             string countDownValAsString = Timer_value.ToString("f2");
             _Timer.text = countDownValAsString;

@@ -100,7 +100,7 @@ public class Level17_Game2 : MonoBehaviour
 
       if (!pause_bool)
       {
-         Timer_value -= Time.deltaTime;
+         Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
          string str_display = Timer_value.ToString("f2");
          _Timer.text = str_display;
          _Timer_Shdw.text = str_display;

@@ -111,7 +111,7 @@ public class Level18_Game : MonoBehaviour
 //		Timer & Score 
 		if(pause_bool==false)
 		{
-			Timer_value-=Time.deltaTime;
+			Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 			string floatVal = Timer_value.ToString("f2");
 			_Timer.text=floatVal;
 			_Timer_Shdw.text=floatVal;

@@ -104,7 +104,7 @@ public class Level19_Game2 : MonoBehaviour {
 		
 		if(!pause_bool)
 		{
-			Timer_value = Timer_value - Time.deltaTime;
+			Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 			string timer_string =  Timer_value.ToString("f2");
 			_Timer.text = timer_string;
 			_Timer_Shdw.text = timer_string;

@@ -64,7 +64,7 @@ public class Level1_Game2 : MonoBehaviour {
 		
 		if(pause_bool == false)
 		{
-			Timer_value -= Time.deltaTime;
+			Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 			var value_string = Timer_value.ToString("f2");
 			_Timer.text = value_string;
 			_Timer_Shdw.text = value_string;	

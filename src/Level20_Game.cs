@@ -126,7 +126,7 @@ public class Level20_Game : MonoBehaviour {
 		if(pause_bool == false)
 		{
 						//Timer Display
-						Timer_value -= Time.deltaTime;
+						Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 						string _Timer_data =  Timer_value.ToString("f2");
 						_Timer.text = _Timer_data; 
 						_Timer_Shdw.text = _Timer_data; 

@@ -162,7 +162,7 @@ public class Level20_Game2 : MonoBehaviour
 
         if (!pause_bool)
         {
-            Timer_value -= Time.deltaTime;
+            Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
             string value_time = Timer_value.ToString("f2");
             _Timer.text = value_time;
             _Timer_Shdw.text = value_time;

@@ -97,7 +97,7 @@ public class Level21_Game : MonoBehaviour
 		}
 		if(!pause_bool)
 		{
-			Timer_value -= Time.deltaTime;
+			Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 			string timer_string = Timer_value.ToString("f2");
 
 			_Timer.text = timer_string;

@@ -49,7 +49,7 @@ public class Level21_Game2 : MonoBehaviour
 		void Update ()
 	{
 		if (pause_bool == false) {
-			Timer_value -= Time.deltaTime;
+			Timer_value = Mathf.Max (Timer_value - Time.deltaTime, 0f);
 			
 			string timer_string = Timer_value.ToString ("f2");
 			_Timer.text = timer_string;

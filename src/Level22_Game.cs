@@ -104,7 +104,7 @@ public class Level22_Game : MonoBehaviour {
 
 		if(!pause_bool)
 		{
-			Timer_value -= Time.deltaTime;
+			Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 			
 			string tempString = Timer_value.ToString("f2"); 
 			

@@ -112,7 +112,7 @@ public class Level23_Game : MonoBehaviour
 
         if (!pause_bool)
         {
-            Timer_value -= Time.deltaTime;
+            Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
             string nn = Timer_value.ToString("f2");
             _Timer.text = nn;
             _Timer_Shdw.text = nn;

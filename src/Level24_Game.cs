@@ -118,7 +118,7 @@ public class Level24_Game : MonoBehaviour {
 
 
         if (!pause_bool) {
-            Timer_value -= Time.deltaTime;
+            Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
             string timer = Timer_value.ToString("f2");
             _Timer.text = timer;
             _Timer_Shdw.text = timer;

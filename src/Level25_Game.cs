@@ -107,7 +107,7 @@ public class Level25_Game : MonoBehaviour
         }
         if (pause_bool == false)
         {
-            Timer_value -= Time.deltaTime;
+            Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
             string s = Timer_value.ToString("f2");
             _Timer.text = s;
             _Timer_Shdw.text = s;

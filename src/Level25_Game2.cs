@@ -57,7 +57,7 @@ public class Level25_Game2 : MonoBehaviour {
 
 		if(!pause_bool)
 		{
-			Timer_value =Timer_value-Time.deltaTime;
+			Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 			string value= Timer_value.ToString("f2");
 			_Timer.text = value;
 			_Timer_Shdw.text = value;

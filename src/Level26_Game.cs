@@ -96,7 +96,7 @@ public class Level26_Game : MonoBehaviour
 		
         if(!pause_bool)
         {
-			Timer_value -= Time.deltaTime;
+			Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 			string str = Timer_value.ToString("f2");
 			_Timer.text = str;
 			_Timer_Shdw.text = str;

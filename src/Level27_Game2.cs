@@ -129,7 +129,7 @@ public class Level27_Game2 : MonoBehaviour
 		if(!pause_bool)
 		{	
 			/// Timer
-			Timer_value -= Time.deltaTime;
+			Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 
 			/// Trim to 5 digit
 			string time = Timer_value.ToString("f2");

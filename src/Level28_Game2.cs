@@ -222,7 +222,7 @@ public class Level28_Game2 : MonoBehaviour
 
         if (!pause_bool)
         {
-            Timer_value = Timer_value - Time.deltaTime;
+            Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 
             string str = Timer_value.ToString("f2");
             _Timer.text = str;

@@ -74,7 +74,7 @@ public class Level29_Game2 : MonoBehaviour {
 
 		if(!pause_bool)
 		{
-			Timer_value -= Time.deltaTime;
+			Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 			string v = Timer_value.ToString("f2");
 			_Timer.text = v;
 			_Timer_Shdw.text = v;

@@ -49,7 +49,7 @@ public class Level2_Game2 : MonoBehaviour {
 	{
 		if(!pause_bool)
 		{
-			Timer_value -= Time.deltaTime;
+			Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 			string v = Timer_value.ToString("f2");
 			_Timer.text = v;
 			_Timer_Shdw.text = v;

@@ -95,7 +95,7 @@ public class Level30_Game : MonoBehaviour
         #region Timer Of Screen
         if (!pause_bool)
         {
-            Timer_value = Timer_value - Time.deltaTime;
+            Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
             string _Timer_value_showing = Timer_value.ToString("f2");
             _Timer.text = _Timer_value_showing;
             _Timer_Shdw.text = _Timer_value_showing;

@@ -68,7 +68,7 @@ public class Level3_Game2 : MonoBehaviour
     {
         if (!pause_bool)
         {
-            Timer_value -= Time.deltaTime;
+            Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
             string displaytime = Timer_value.ToString("f2");
             _Timer.text = displaytime;
             _Timer_Shdw.text = displaytime;

@@ -74,7 +74,7 @@ public class Level4_Game : MonoBehaviour {
 	void Update () {
 		
 		if(pause_bool==false)
-		{Timer_value -=Time.deltaTime;
+		{Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 			string displayTextTimer = Timer_value.ToString("f2");
 			_Timer.text= displayTextTimer;
 			_Timer_Shdw.text = displayTextTimer;

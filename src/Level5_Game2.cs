@@ -64,7 +64,7 @@ public class Level5_Game2 : MonoBehaviour
     {
         if (!pause_bool)
         {
-            Timer_value -= Time.deltaTime;
+            Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 
             string timer_string = Timer_value.ToString("f2");
             _Timer.text = timer_string;

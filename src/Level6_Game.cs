@@ -84,7 +84,7 @@ public class Level6_Game : MonoBehaviour
     {
 		if(!pause_bool)
 		{ 
-	        Timer_value -= Time.deltaTime;
+	        Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 	        string Timer_Text = Timer_value.ToString("f2");
 	        _Timer.text = Timer_Text;
 	        _Timer_Shdw.text = Timer_Text;

@@ -97,7 +97,7 @@ public class Level7_Game : MonoBehaviour
 	{
 		if(!pause_bool)
 		{
-			Timer_value -= Time.deltaTime;
+			Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 
 			string str_timer = Timer_value.ToString("f2"); 
 			

@@ -71,7 +71,7 @@ public class Level7_Game2 : MonoBehaviour
 	{
 		if (!pause_bool)
 		{
-			Timer_value -= Time.deltaTime;
+			Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 			string timerString = Timer_value.ToString("f2");
 			_Timer.text = timerString;
 			_Timer_Shdw.text = timerString;

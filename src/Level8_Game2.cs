@@ -74,7 +74,7 @@ public class Level8_Game2 : MonoBehaviour
 		Cmplt_prop_3.Rotate(new Vector3(0, 0, Random.Range(0.25f, 0.75f)));
 		if (!pause_bool)
 		{
-			Timer_value -= Time.deltaTime;
+			Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
 			string timerString = Timer_value.ToString("f2");
 			_Timer.text = timerString;
 			_Timer_Shdw.text = timerString;

@@ -69,7 +69,7 @@ public class Level9_Game2 : MonoBehaviour
     {
         if (!pause_bool)
         {
-            Timer_value -= Time.deltaTime;
+            Timer_value = Mathf.Max(Timer_value - Time.deltaTime, 0f);
             string TimerString = Timer_value.ToString("f2");
             _Timer.text = TimerString;
             _Timer_Shdw.text = TimerString;

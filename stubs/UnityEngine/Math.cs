@@ -225,6 +225,7 @@ namespace UnityEngine
 		public static float Clamp01 (float v) { return Clamp (v, 0f, 1f); }
 		public static float Repeat (float t, float length) { return Clamp (t - (float)Math.Floor (t / length) * length, 0f, length); }
 		public static int Min (int a, int b) { return a < b ? a : b; }
+		public static float Max (float a, float b) { return a > b ? a : b; }
 	}
 
 	public static class Random

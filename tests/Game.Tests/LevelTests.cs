@@ -72,9 +72,9 @@ public class LevelTests
 					if (!Panel (level, "_level_cmpltd").activeSelf)
 						faults.Add (name + " was not won when played again: " + Score_n_timer_Script.counter_prop + " hit, " + play.Do ("show"));
 					play.Do (levels, start);
-					play.Do ("wait " + (Scene.Level_time + 1));
-					if (!Panel (level, "_level_Failed").activeSelf)
-						faults.Add (name + " was not lost on time: " + play.Do ("show"));
+					string lost = play.Do ("wait " + (Scene.Level_time + 1), "show");
+					if (!Panel (level, "_level_Failed").activeSelf || !lost.Contains (" timer 0.00 |"))
+						faults.Add (name + " was not lost on time at 0.00: " + lost);
 					play.Do (levels);
 				}
 				play.Do ("click " + select + (theme == "Morning" ? " Action_Back_level_to_home_1" : " Action_Back_level_to_home_2"));

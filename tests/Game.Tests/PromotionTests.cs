@@ -45,6 +45,20 @@ public class PromotionTests
 	}
 
 	[Fact]
+	public void A_second_alert_goes_whole_and_the_first_one_still_shows ()
+	{
+		using (Play play = new Play ())
+		{
+			PRIDALINStartAlert first = PRIDALINStartAlert.Instance;
+			GameObject copy = new GameObject ("PRIDALINStartAlert");
+			copy.AddComponent<PRIDALINStartAlert> ();
+			play.Do ("wait 0.1");
+			Assert.True (copy == null);
+			Assert.Same (first, Alert (play));
+		}
+	}
+
+	[Fact]
 	public void The_More_button_appears_once_its_textures_arrive ()
 	{
 		using (Play play = new Play ())

@@ -57,7 +57,7 @@ namespace PRIDALIN
 				if (Instance == null) {
 					Instance = this;
 				} else if (Instance != this) {
-					Destroy(this);
+					Destroy(gameObject);
 				}
 			}
 

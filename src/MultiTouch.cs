@@ -230,7 +230,7 @@ public class MultiTouch : MonoBehaviour {
 
 
 
-					if (r2.Contains (touch.position) && touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) 
+					if (r2.Contains (touch.position) && (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)) 
 					{
 
 						if ((joystick_ON == true && PRIDALIN.InputX.touches.Length == 2) || joystick_ON == false) 

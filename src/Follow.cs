@@ -21,7 +21,7 @@ public class Follow : MonoBehaviour
 			if (smoothRotation) 
 			{
 				Quaternion targetRotation = Quaternion.LookRotation (target.position - transform.position, target.up);
-				transform.rotation = Quaternion.Slerp (transform.rotation, targetRotation, Time.smoothDeltaTime);
+				transform.rotation = Quaternion.Slerp (transform.rotation, targetRotation, Time.smoothDeltaTime * rotationDamping);
 			}
 			else transform.LookAt (target, target.up);
 		}

@@ -54,6 +54,9 @@ public class ShootTests
 				float away = Vector3.Distance (MT.BOT_Cam.transform.position, behind);
 				play.Do ("wait 0.5");
 				Assert.True (Vector3.Distance (MT.BOT_Cam.transform.position, behind) < away / 2);
+				// and turns to the arrow, as fast as its rotation damping asks
+				Transform cam = MT.BOT_Cam.transform;
+				Assert.True (Vector3.Dot (cam.rotation * Vector3.forward, (arrow.transform.position - cam.position).normalized) > 0.999f);
 				Assert.Contains ("score " + shot * 100, play.Do ("hit prop" + shot + "_script", "show"));
 				play.Do ("wait 3");
 				Assert.NotSame (arrow, MT.Arrow);
